@@ -1,0 +1,18 @@
+public enum CardSubTypeEnum : int {
+    None = 0,
+    Attachment = 1,
+    Support = 2,
+    Artifact = 3,
+    Weapon = 4,
+    Armor = 5,
+    Trap = 6,
+    Valnotec = 7,
+    Undead = 8,
+    Musketeer = 9,
+    Homunculus = 10,
+    Krugal = 11,
+    Yari = 12,
+    TwilightTribe = 13,
+    Templar = 14,
+    Ravager = 15,
+}

@@ -1,0 +1,7 @@
+public enum CardTypeEnum : int {
+    Hero = 0,
+    Ally = 1,
+    Ability = 2,
+    Item = 3,
+    Resource = 4,
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+using SharpUnit;
+
+public class se183_Test : TestCase {
+
+	private ShadowEraCard testCard;
+	private static int CARD_NUMBER = 183;
+	
+	public override void SetUp() {
+		GameModel.model = new GameModel();
+		testCard = new ShadowEraCard(CARD_NUMBER, 0);
+	}
+	
+	public override void TearDown() {
+	}
+	
+	[Test]
+	public void TestSetup() {
+		Assert.AreEqual(CARD_NUMBER, testCard.cardNumber);
+	}
+
+	[Test]
+	public void TestSpeacialCase() {
+		ShadowEraCard myHero = new ShadowEraCard(1, 0);
+		GameModel.SetHero(myHero);
+		ShadowEraCard enemyHero = new ShadowEraCard(1, 1);
+		GameModel.SetHero(enemyHero);
+		GameModel.AddAlly(new ShadowEraCard(21, 1));
+		GameModel.AddAlly(new ShadowEraCard(21, 1));
+		GameModel.AddItem(testCard);
+
+		GameModel.Attack(myHero, GameModel.GetEnemyAlly(0));
+		Assert.AreEqual(2, testCard.attack);
+		GameModel.Attack(myHero, GameModel.GetEnemyAlly(0));
+		Assert.AreEqual(3, testCard.attack);
+	}
+
+	[Test]
+	public void TestWithMoltenDestroyer() {
+		ShadowEraCard myHero = new ShadowEraCard(1, 0);
+		GameModel.SetHero(myHero);
+		ShadowEraCard enemyHero = new ShadowEraCard(1, 1);
+		GameModel.SetHero(enemyHero);
+		GameModel.AddAlly(new ShadowEraCard(57, 1));
+		GameModel.AddItem(testCard);
+
+		GameModel.Attack(myHero, GameModel.GetEnemyAlly(0));
+		Assert.AreEqual(2, testCard.attack);
+	}
+}

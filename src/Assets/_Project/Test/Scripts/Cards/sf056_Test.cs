@@ -1,0 +1,23 @@
+using SharpUnit;
+
+	public class sf056_Test : TestCase
+	{
+        ShadowEraCard testCard;
+
+        public override void SetUp()
+		{
+			GameModel.model = new GameModel();
+            testCard = new ShadowEraCard(56, CardSet.Fates, 0);
+			GameModel.AddHand(testCard);
+		}
+		
+		public override void TearDown() 
+		{
+			
+		}
+		
+		[Test]
+        public void TestAbility()
+		{
+		}
+	}

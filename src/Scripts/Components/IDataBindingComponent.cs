@@ -1,0 +1,5 @@
+public interface IDataBindingComponent
+{
+    void Bind();
+    void Unbind();
+}

@@ -1,0 +1,4 @@
+public interface IDFMultiRender
+{
+    dfList<dfRenderData> RenderMultiple();
+}

@@ -1,0 +1,6 @@
+internal interface ICommand
+{
+
+    void Execute();
+
+}

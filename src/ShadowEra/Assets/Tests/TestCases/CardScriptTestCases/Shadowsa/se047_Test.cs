@@ -1,0 +1,24 @@
+using SharpUnit;
+
+public class se047_Test : TestCase
+{
+    private static int CARD_NUMBER = 47;
+
+    private ShadowEraCard testCard;
+
+    public override void SetUp()
+    {
+        GameModel.model = new GameModel();
+        testCard = new ShadowEraCard(CARD_NUMBER, 0);
+    }
+
+    public override void TearDown()
+    {
+    }
+
+    [Test]
+    public void TestSetup()
+    {
+        Assert.AreEqual(CARD_NUMBER, testCard.cardNumber);
+    }
+}

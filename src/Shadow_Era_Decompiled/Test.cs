@@ -1,0 +1,6 @@
+public class EmptyCard : SpecificCard
+{
+    public override void Init()
+    {
+    }
+}

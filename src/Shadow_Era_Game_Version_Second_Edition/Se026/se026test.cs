@@ -1,0 +1,25 @@
+using SharpUnit;
+
+public class se026_Test : TestCase
+{
+  private static int CARD_NUMBER = 26;
+
+  private ShadowEraCard testCard;
+
+  public override void SetUp()
+  {
+    GameModel.model = new GameModel();
+
+    testCard = new ShadowEraCard(CARD_NUMBER, 0);
+  }
+
+  public override void TearDown()
+  {
+  }
+
+  [Test]
+  public void TestSetup()
+  {
+    Assert.AreEqual(CARD_NUMBER, testCard.cardNumber);
+  }
+}
