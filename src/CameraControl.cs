@@ -175,7 +175,7 @@ public class CameraControl : MonoBehaviour
 		return new Vector3(90, 180, 0);
 	}
 
-	public static Vector3 GetShowCardPos(ShadowEraCard obj)
+	public static Vector3 GetShowCardPos(ShadowEraCard obj = null)
 	{
         if (Screen.height == 320 || Screen.height == 640)
         {

@@ -103,7 +103,7 @@ public class Popup : MonoBehaviour {
 				
 				
 				bool isHigh;
-				if (CameraControl.curPosition == CameraControl.Position.NORMAL_SELF)
+				if (CameraControl.curPosition == CameraControl.CameraPosition.Player)
 				{
 					if (popupSide == 0)
 					{

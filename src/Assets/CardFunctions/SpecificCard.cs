@@ -36,7 +36,7 @@ public class SpecificCard {
 		}
 	}
 
-	public void DoEffect(string sfxName, ShadowEraCard effectTarget, float effectTime, Gameplay.CallbackFunction callback, bool isRotated) {
+	public void DoEffect(string sfxName, ShadowEraCard effectTarget, float effectTime, Gameplay.CallbackFunction callback, bool isRotated = false) {
 		if (GameModel.game != null) {
 			GameModel.game.DoEffect(sfxName, effectTarget, effectTime, callback, isRotated);
 		}

@@ -11,4 +11,5 @@ public enum AttackTypeEnum : int {
     EmptyDeck = 9,
     HealthReduction = 10,
     None = 11,
+    Melee = Sword,
 }

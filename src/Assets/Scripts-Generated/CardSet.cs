@@ -4,4 +4,9 @@ public enum CardSet : int {
     Fates = 2,
     Sleeves = 51,
     Playmat = 54,
+    Core = Crystals,
+    Base = Crystals,
+    BaseSet = Crystals,
+    Shadows = Crystals,
+    Expansion = Prophecies,
 }

@@ -5,6 +5,7 @@ public class GameState
     public enum GameStateType
     {
         initializing,
+        setup = initializing,
         dealing,
         draw,
         sacrifice,

@@ -27,7 +27,7 @@ public class ViskaTheScarletBlade : SpecificCard {
 		if(!GameModel.CheckCanUsePassiveAbilities(parent)) return 0;
 		if(check != parent) return 0;
 		if(!isCombatDamage) return 0;
-		if(attacker.cardType == CardTypeEnum.Ally || attacker.cardSubType == CardSubTypeEnum.Weapon) return 9999;
+		if(attacker.cardType == CardTypeEnum.Ally || GameModel.GetWeapon(attacker) != null) return 9999;
 		return 0;
 	}
 }

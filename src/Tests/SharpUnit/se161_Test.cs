@@ -1,4 +1,3 @@
-using dfScriptLite;
 using SharpUnit;
 
 public class se161_Test : TestCase

@@ -1,4 +1,3 @@
-using dfScriptLite;
 using SharpUnit;
 
 public class se166_Test : TestCase

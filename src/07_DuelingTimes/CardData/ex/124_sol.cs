@@ -51,7 +51,7 @@ public class DelayedStrikeCard : SpecificCard
 	/*	Check Events	*/
 	public override bool CheckCanUseAbilities(ShadowEraCard check)
 	{
-		if (check.cardType == CardTypeEnum.None) { return false; }
+		if (check.cardType == CardTypeEnum.Hero) { return false; }
 		{ return true; }
 	}
     

@@ -34,7 +34,7 @@ public class EnemyHeroAttachment : SpecificCard
 
         for (int a = 0; a < hero.attachedCards.Count; a++)
         {
-            if (hero.attachedCards[a].cardNumber == 152 && hero.attachedCards[a].cardSet == CardSetEnum.SE)
+            if (hero.attachedCards[a].cardNumber == 152 && hero.attachedCards[a].cardSet == CardSet.Crystals)
             {
                 return false;
             }

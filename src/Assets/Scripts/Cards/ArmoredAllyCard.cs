@@ -19,7 +19,7 @@ public class ArmoredAllyCard : SpecificCard {
             return 0;
         if (!isCombatDamage)
             return 0;
-        if (attacker.cardType == CardTypeEnum.Ally || attacker.cardSubType == CardSubTypeEnum.Weapon) {
+        if (attacker.cardType == CardTypeEnum.Ally || GameModel.GetWeapon(attacker) != null) {
             return damage - 1;
         }
         return 0;

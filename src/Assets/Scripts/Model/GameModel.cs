@@ -1040,7 +1040,7 @@ public class GameModel {
 	 * @param  attacker Attacking ally
 	 * @return Legal targets
 	 */
-	public static List<ShadowEraCard> GetAttackTargets(ShadowEraCard attacker, bool doHighlight) {
+	public static List<ShadowEraCard> GetAttackTargets(ShadowEraCard attacker = null, bool doHighlight = false) {
 		List<ShadowEraCard> targets = new List<ShadowEraCard>();
 		ShadowEraCard card;
 		
@@ -2951,7 +2951,7 @@ public class GameModel {
 		}
 	}
 	
-	public static void SetTarget(ShadowEraCard card, bool recordMove) {
+	public static void SetTarget(ShadowEraCard card, bool recordMove = false) {
 		if (!GameModel.isSimulating && recordMove)
 			GameManager.RecordMove(GameManager.MoveTypeEnum.target, card);
 		

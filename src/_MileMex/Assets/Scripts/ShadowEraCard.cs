@@ -2,24 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-public enum AttackTypeEnum {
-	EmptyDeck,
-	Ancient,
-	Cast,
-	Cold,
-	Cyclone,
-	Fire,
-	Holy,
-	Lightning,
-	Necro,
-	Poison,
-	Sword,
-	HealthReduction,
-    None,
-    Double,
-    DynamicWeight,
-    DynamicModify
-};
 
 public enum TypeSearch {
   all,
@@ -257,12 +239,12 @@ public class ShadowEraCard {
         SetCard(cardNumber);
         HighlightCard(false);
     }
-    public ShadowEraCard( int aCardNumberAndSet, int aSide ) {
+    public ShadowEraCard( int aCardNumberAndSet, int aSide = 0 ) {
         game = GameModel.game;
         SetCard( aCardNumberAndSet, aSide );
         HighlightCard(false);
     }
-    public ShadowEraCard( int aCardNumber, CardSet aCardSet, int aSide ) {
+    public ShadowEraCard( int aCardNumber, CardSet aCardSet, int aSide = 0 ) {
         if ( aCardSet == CardSet.Prophecies ) aCardNumber += 10000;
         else if ( aCardSet == CardSet.Fates ) aCardNumber += 20000;
         else if ( aCardSet == CardSet.Sleeves ) aCardNumber += 510000;
@@ -1013,7 +995,7 @@ public class ShadowEraCard {
 		UpdateAttack();
     }
 
-    public void RemoveAttachedCard( ShadowEraCard card, bool dontKill ) {
+    public void RemoveAttachedCard( ShadowEraCard card, bool dontKill = false ) {
         card.cardScript.Detatch( dontKill, false );
         attachedCards.Remove( card );
         GameModel.OnCardDetached( this, card, dontKill);
@@ -1142,7 +1124,7 @@ public class ShadowEraCard {
                 cardScriptName = string.Format("sf{0:000}", cardNo);
             }
 
-            System.Type carType = System.Type.GetType( cardScriptName );
+            System.Type carType = CardScripts.types.ContainsKey( cardScriptName ) ? CardScripts.types[cardScriptName] : System.Type.GetType( cardScriptName );
 
             if ( carType == null ) {
                 cardScript = new SpecificCard();
@@ -1672,14 +1654,14 @@ public class ShadowEraCard {
 		mesh.uv = uv;
 	}
 
-    public void Damage(int damage) {
+    public void Damage(int damage = 99) {
         Damage(damage, 0, null, false, false, AttackTypeEnum.Sword);
     }
     public void Damage(int damage, float delay) {
         Damage(damage, delay, null, false, false, AttackTypeEnum.Sword);
     }
-    public void Damage(int damage, float delay, ShadowEraCard attacker) {
-        Damage(damage, delay, attacker, false, false, AttackTypeEnum.Sword);
+    public void Damage(int damage, float delay, ShadowEraCard source) {
+        Damage(damage, delay, source, false, false, AttackTypeEnum.Sword);
     }
     public void Damage(int damage, float delay, ShadowEraCard attacker, bool isCombatDamage, bool isCantBeReduced) {
         Damage(damage, delay, attacker, isCombatDamage, isCantBeReduced, AttackTypeEnum.Sword);
@@ -1826,7 +1808,7 @@ public class ShadowEraCard {
         return;
     }
 
-    public void Heal( int damage, ShadowEraCard source ) {
+    public void Heal( int damage, ShadowEraCard source = null ) {
         if (curHealth <= 0) { return; }
         if ( curHealth + damage > maxHealth )
         {
@@ -2394,7 +2376,7 @@ public class ShadowEraCard {
 
         return cardScript.CanBeAttackedBy(this, attacker);
     }
-    public bool CanBeDamaged(bool isCantBeReduced)
+    public bool CanBeDamaged(bool isCantBeReduced = false)
     {
         if (GameModel.GetHero() != null && !GameModel.GetHero().cardScript.CanBeDamaged(this))
         {
@@ -3132,7 +3114,7 @@ public class ShadowEraCard {
         GameModel.GameStateActivate( GameState.GameStateType.action, true );
     }
 
-    public bool BenefitFromHaste( int duration ) 
+    public bool BenefitFromHaste( int duration = 0 ) 
     {
         if (summonedAlready)
         {

@@ -2,6 +2,7 @@ using UnityEngine;
 using SharpUnit;
 
 public class ShadowArmor_Test : TestCase {
+	const float TIME = 5f;
 	ShadowEraCard testCard;
 	//Test setup, this runs at the start of every test, make sure to call orignal functions where necessary.
 	public override void SetUp() {

@@ -28,7 +28,7 @@ public class PoisonAttachmentCard : SpecificCard {
 			if(target.cardSubType == CardSubTypeEnum.Weapon) {
 				bool canSet = true;
 				for(int j=0; j<target.attachedCards.Count; j++) {
-					if(target.attachedCards[j].cardNumber == 104 && target.attachedCards[j].cardSet == CardSetEnum.Base) {
+					if(target.attachedCards[j].cardNumber == 104 && target.attachedCards[j].cardSet == CardSet.Base) {
 						canSet = false;
 					}
 				}

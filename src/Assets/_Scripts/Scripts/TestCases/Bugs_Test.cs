@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using SimpleJSON;
 using SharpUnit;
 
 public class Bugs_Test : TestCase

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using GameCommon;
 
 public class Gameplay : MonoBehaviour
 {
@@ -906,7 +905,7 @@ public class Gameplay : MonoBehaviour
 				card.gameObject.transform.position = pos;
 			}
 			Vector3[] path;
-			if(CameraControl.curPosition == CameraControl.Position.All)
+			if(CameraControl.curPosition == CameraControl.CameraPosition.All)
 			{
 				path = iTweenPath.GetPath("drawPathAll");
 			}

@@ -1,10 +1,5 @@
 using UnityEngine;
 using SharpUnit;
-using Sfs2X;
-using Sfs2X.Entities.Data; 
-using Sfs2X.Core;
-using Sfs2X.Entities;
-using Sfs2X.Requests;
 
 public class sf100_Test : SharpUnit.TestCase {
 	ShadowEraCard testCard = null;

@@ -1,0 +1,6 @@
+// The draft tournament's step: picking cards from the library, then choosing the deck.
+public enum StateEnum
+{
+	chooseLibrary,
+	chooseDeck
+}

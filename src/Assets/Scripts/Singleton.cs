@@ -1,0 +1,15 @@
+// One shared instance of T, made on first use (the match statistics).
+public class Singleton<T> where T : new()
+{
+	static T instance;
+
+	public static T Instance
+	{
+		get
+		{
+			if (instance == null)
+				instance = new T();
+			return instance;
+		}
+	}
+}
