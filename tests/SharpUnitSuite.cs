@@ -8,6 +8,7 @@ using Xunit;
 
 // Runs every [Test] method of every SharpUnit TestCase in the game assembly as its own case:
 // a fresh instance, SetUp, the method, TearDown. Cases named in skipped.txt are left out, each with its reason.
+[Collection("engine")]
 public class SharpUnitSuite
 {
 	static readonly Dictionary<string, string> skipped = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "skipped.txt"))
@@ -65,6 +66,6 @@ public class SharpUnitSuite
 	public void SkipListNamesOnlyExistingTests()
 	{
 		var names = new HashSet<string>(AllTests().Select(Name));
-		Assert.Empty(skipped.Keys.Where(k => !names.Contains(k)));
+		Assert.All(skipped.Keys, k => Assert.Contains(k, names));
 	}
 }
