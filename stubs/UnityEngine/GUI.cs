@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: immediate-mode GUI (GUI, GUILayout, GUILayoutUtility,
 // GUIStyle, GUISkin, Event) and GUIRecord (stand-in only).
 // Nothing is drawn. Each control is recorded in GUIRecord (kind, text, rect) for the frame;
-// buttons and toggles answer presses queued with GUIRecord.Press(label), text fields answer
+// buttons and toggles answer presses queued with GUIRecord.Press(label) or PressAt(index), text fields answer
 // text queued with GUIRecord.Type(...).
 using System;
 using System.Collections.Generic;
@@ -33,12 +33,20 @@ namespace UnityEngine
 		static Dictionary<int, string> typedNext = new Dictionary<int, string>();
 		static Dictionary<int, string> typed = new Dictionary<int, string>();
 		static int fieldIndex;
+		static int armedIndex = -1, activeIndex = -1, buttonIndex;
 		internal static bool frameOpen, passive;
 
 		// The next frame's first button or toggle whose text equals label is pressed (once).
 		public static void Press(string label)
 		{
 			armed.Add(label);
+		}
+
+		// The next frame's index-th button or toggle, counting from 0, is pressed (for buttons
+		// without text, such as the world map's quests).
+		public static void PressAt(int index)
+		{
+			armedIndex = index;
 		}
 
 		// The next frame's first text field (or area) returns text.
@@ -62,6 +70,7 @@ namespace UnityEngine
 			active.Clear();
 			typed.Clear();
 			typedNext.Clear();
+			armedIndex = activeIndex = -1;
 			frameOpen = false;
 			passive = false;
 		}
@@ -111,6 +120,9 @@ namespace UnityEngine
 			typed = typedNext;
 			typedNext = new Dictionary<int, string>();
 			fieldIndex = 0;
+			activeIndex = armedIndex;
+			armedIndex = -1;
+			buttonIndex = 0;
 			frameOpen = true;
 		}
 
@@ -139,8 +151,16 @@ namespace UnityEngine
 
 		internal static bool TakePress(string text)
 		{
-			if (passive || !GUI.enabled)
+			if (passive)
 				return false;
+			int index = frameOpen ? buttonIndex++ : -2;
+			if (!GUI.enabled)
+				return false;
+			if (index == activeIndex) {
+				activeIndex = -1;
+				GUI.changed = true;
+				return true;
+			}
 			List<string> queue = frameOpen ? active : armed;
 			if (!queue.Remove(text ?? string.Empty))
 				return false;

@@ -457,7 +457,8 @@ public class GameManager : MonoBehaviour
 
 	// login.php a=refresh: OK, id, name, level, gold, crystals, chatEnabled, unread messages,
 	// friend requests, daily reward available (0/1), unopened packs "cotc,dp,sf", deck slot,
-	// current deck, library, then one saved deck per line. Unreachable server: offline play.
+	// current deck, library, then one saved deck per line (a new player: an empty name).
+	// Unreachable server: offline play.
 	public static void LoginRefresh()
 	{
 		Instance.StartCoroutine(Instance._LoginRefresh());
@@ -471,6 +472,11 @@ public class GameManager : MonoBehaviour
 		isOffline = postFailed;
 		if (!reply.StartsWith("OK")) {
 			Debug.Log("Login: " + reply);
+			if (isOffline) {
+				LeaveLogin();
+			} else if (Application.loadedLevelName == "Login") {
+				HeaderMenu.ShowMessageOK(Reason(reply));
+			}
 			yield break;
 		}
 		string[] lines = reply.Split('\n');
@@ -492,6 +498,16 @@ public class GameManager : MonoBehaviour
 			if (lines[i] != string.Empty) {
 				savedDecks.Add(lines[i]);
 			}
+		}
+		LeaveLogin();
+	}
+
+	// The Login scene leads on once the player is known: a new player (no name yet) chooses a
+	// hero, else the update screen (then the world map); offline play goes to the update screen.
+	void LeaveLogin()
+	{
+		if (Application.loadedLevelName == "Login") {
+			LoadScene(!isOffline && playerName == string.Empty ? "ChooseHero" : "UpdateGame");
 		}
 	}
 

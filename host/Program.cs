@@ -1,0 +1,208 @@
+// The start: `dotnet run --project host -- [scene] [--login NAME] [--port N] [--jasmine-port N] [--join]`
+// (--join: use the server stand-ins of another start at those ports, for a second player).
+// Does Unity's part (GameStart), runs frames, prints what each screen shows when it changes and
+// reads the person's input, one line at a time, from standard input:
+//   LABEL            press the button (or toggle) with that text ("" presses a button without text)
+//   press N          press the N-th button of the screen (the number shown before it)
+//   type TEXT        type into the first text field; type N TEXT into the N-th (from 0)
+//   click NAME       click the object with that name (OnMouseDown/Up/UpAsButton, NGUI's OnPress/OnClick)
+//   wait N | wait Ns run N frames, or N simulated seconds
+//   screen           print the screen again
+//   quit             stop (also at the end of the input)
+using System;
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+
+namespace Host
+{
+	public static class Program
+	{
+		static string shown = string.Empty;
+		static string scene = string.Empty;
+		static Dictionary<string, int> errors = new Dictionary<string, int>();
+
+		public static int Main(string[] args)
+		{
+			string login = null, first = GameStart.FirstScene;
+			int port = 0, jasminePort = 0;
+			bool join = false;
+			for (int i = 0; i < args.Length; i++) {
+				if (args[i] == "--login" && i + 1 < args.Length)
+					login = args[++i];
+				else if (args[i] == "--port" && i + 1 < args.Length)
+					port = int.Parse(args[++i]);
+				else if (args[i] == "--jasmine-port" && i + 1 < args.Length)
+					jasminePort = int.Parse(args[++i]);
+				else if (args[i] == "--join")
+					join = true;
+				else
+					first = args[i];
+			}
+			Action<string> print = Debug.Output;
+			Debug.Output = delegate(string text) {
+				// An error repeated each frame is printed once.
+				if (text.StartsWith("Error: ")) {
+					int seen;
+					errors.TryGetValue(text, out seen);
+					errors[text] = seen + 1;
+					if (seen > 0)
+						return;
+				}
+				print(text);
+			};
+			Console.WriteLine("== Scene " + first + " ==");
+			login = login ?? PlayerPrefs.GetString("login", "demo");
+			if (join) {
+				GameStart.Connect(login, first, port, jasminePort);
+			} else {
+				ServerStandIns.GameWebServer web = new ServerStandIns.GameWebServer(port);
+				GameStart.Begin(login, first, web, new ServerStandIns.JasmineServer(jasminePort, web.State));
+				port = web.Port;
+				jasminePort = GameStart.Jasmine.Port;
+			}
+			scene = first;
+			Console.WriteLine("Game web server stand-in at " + BuildConfig.url + ", real-time server stand-in at 127.0.0.1:"
+				+ jasminePort + (join ? " (another start's)" : " (a second player: --join --port " + port + " --jasmine-port " + jasminePort + ")")
+				+ "; login " + login);
+			Console.WriteLine("Input: a button label, press N, type [N] TEXT, click NAME, wait N[s], screen, quit");
+			try {
+				while (true) {
+					Settle();
+					Show(false);
+					Console.Write("> ");
+					string line = Console.ReadLine();
+					if (line == null) {
+						Console.WriteLine("(end of input)");
+						break;
+					}
+					line = line.Trim();
+					if (line == "quit")
+						break;
+					Do(line);
+				}
+			} finally {
+				if (!join) {
+					GameStart.WebServer.Dispose();
+					GameStart.Jasmine.Dispose();
+				}
+			}
+			return 0;
+		}
+
+		static void Do(string line)
+		{
+			string[] w = line.Split(new[] { ' ' }, 2);
+			string rest = w.Length > 1 ? w[1] : string.Empty;
+			int n;
+			switch (w[0]) {
+			case "":
+				return;
+			case "wait":
+				if (rest.EndsWith("s") && int.TryParse(rest.TrimEnd('s'), out n))
+					RunFrames(0, n);
+				else
+					RunFrames(int.TryParse(rest, out n) ? n : 30, 0);
+				return;
+			case "type":
+				string[] t = rest.Split(new[] { ' ' }, 2);
+				if (t.Length == 2 && int.TryParse(t[0], out n))
+					GUIRecord.Type(n, t[1]);
+				else
+					GUIRecord.Type(rest);
+				break;
+			case "click":
+				GameObject go = GameObject.Find(rest);
+				if (go == null) {
+					Console.WriteLine("No object named " + rest);
+					return;
+				}
+				EngineLoop.Click(go);
+				go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+				go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+				go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+				break;
+			case "press":
+				if (!int.TryParse(rest, out n)) {
+					Console.WriteLine("press N: the number shown before a button");
+					return;
+				}
+				GUIRecord.PressAt(n);
+				break;
+			case "screen":
+				Show(true);
+				return;
+			default:
+				string label = line == "\"\"" ? string.Empty : line;
+				if (!GUIRecord.Buttons().Contains(label))
+					Console.WriteLine("No button \"" + label + "\" on the screen (pressing it anyway)");
+				GUIRecord.Press(label);
+				break;
+			}
+			EngineLoop.Step();
+		}
+
+		// Runs frames until the screen has stayed the same for 3 seconds (at most 30 seconds).
+		static void Settle()
+		{
+			string last = null;
+			int same = 0;
+			for (int i = 0; i < 900 && same < 90; i++) {
+				Step();
+				string now = Describe();
+				same = now == last ? same + 1 : 0;
+				last = now;
+			}
+		}
+
+		static void RunFrames(int frames, float seconds)
+		{
+			float end = Time.time + seconds;
+			for (int i = 0; i < frames || Time.time < end - 1e-5f; i++) {
+				Step();
+				Show(false);
+			}
+		}
+
+		static void Step()
+		{
+			EngineLoop.Step();
+			if (Application.loadedLevelName != scene) {
+				scene = Application.loadedLevelName;
+				Console.WriteLine("== Scene " + scene + " ==");
+			}
+		}
+
+		static void Show(bool always)
+		{
+			string now = Describe();
+			if (now == shown && !always)
+				return;
+			shown = now;
+			Console.WriteLine("-- screen (" + scene + ") --");
+			Console.Write(now);
+			Console.WriteLine("--");
+		}
+
+		// The last frame's controls, one a line; buttons (and toggles) with their number for press N.
+		static string Describe()
+		{
+			StringBuilder sb = new StringBuilder();
+			int button = 0;
+			foreach (GUIRecord.Entry e in GUIRecord.Last) {
+				bool pressable = e.kind == "Button" || e.kind == "Toggle";
+				if (pressable)
+					sb.AppendLine("  [" + button++ + "] " + e + (e.kind == "Toggle" && e.value ? " (on)" : string.Empty));
+				else if (!string.IsNullOrEmpty(e.text) || e.kind == "TextField" || e.kind == "TextArea")
+					sb.AppendLine("      " + e);
+			}
+			// Cards shown on their own (the daily reward, the merchant's, the deck builder's).
+			foreach (GameObject go in EngineLoop.SceneObjects()) {
+				BasicCard card = go.GetComponent<BasicCard>();
+				if (card != null && go.activeInHierarchy && card.cardNumberAndSet != 0)
+					sb.AppendLine("      Card " + card.cardNumberAndSet + (Enum.IsDefined(typeof(CardsEnum), card.cardNumberAndSet) ? " " + (CardsEnum)card.cardNumberAndSet : string.Empty));
+			}
+			return sb.ToString();
+		}
+	}
+}
