@@ -1,4 +1,4 @@
-// The start: `dotnet run --project host -- [scene] [--login NAME] [--port N] [--jasmine-port N] [--join]`
+// The start: `dotnet run --project host -- [scene] [login | --login NAME] [--port N] [--jasmine-port N] [--join]`
 // (--join: use the server stand-ins of another start at those ports, for a second player).
 // Does Unity's part (GameStart), runs frames, prints what each screen shows when it changes and
 // reads the person's input, one line at a time, from standard input:
@@ -36,8 +36,10 @@ namespace Host
 					jasminePort = int.Parse(args[++i]);
 				else if (args[i] == "--join")
 					join = true;
-				else
+				else if (GameStart.Scenes.ContainsKey(args[i]))
 					first = args[i];
+				else
+					login = args[i];
 			}
 			Action<string> print = Debug.Output;
 			Debug.Output = delegate(string text) {
