@@ -46,26 +46,33 @@ public class BuyManager {
 	}
 
 	private void DrawCards() {
-		DestroyCards();
+		DestroyCards(cards);
 		filtered.Clear();
 		foreach (int card in inventory) {
 			CardNumberInfo info = ShadowEraCard.GetCardInfo(card);
 			if (ShadowEraCard.filterCards(info.cardNumber, info.cardSet, filter)) filtered.Add(card);
 		}
-		currentPage = Mathf.Clamp(currentPage, 0, Mathf.Max(0, (filtered.Count - 1) / MAX_CARD_PER_PAGE));
+		currentPage = DrawPage(cards, filtered, currentPage, gameObject);
+	}
 
-		for (int i = currentPage * MAX_CARD_PER_PAGE; i < filtered.Count && i < (currentPage + 1) * MAX_CARD_PER_PAGE; i++) {
+	// Shows the page (kept within the list) of twelve cards of the list, managed by manager; the
+	// SellManager's page too. Returns the page shown.
+	public static int DrawPage(List<GameObject> cards, List<int> list, int page, GameObject manager) {
+		page = Mathf.Clamp(page, 0, Mathf.Max(0, (list.Count - 1) / MAX_CARD_PER_PAGE));
+
+		for (int i = page * MAX_CARD_PER_PAGE; i < list.Count && i < (page + 1) * MAX_CARD_PER_PAGE; i++) {
 			int slot = i % MAX_CARD_PER_PAGE;
 			GameObject card = (GameObject) GameObject.Instantiate(Resources.Load("BasicCard"));
 			card.transform.position = new Vector3(60 - (slot % 4) * 40, 1, -70 + (slot / 4) * 60);
 			BasicCard cardScript = card.GetComponent<BasicCard>();
-			cardScript.SetCard(filtered[i]);
-			cardScript.SetManager(gameObject);
+			cardScript.SetCard(list[i]);
+			cardScript.SetManager(manager);
 			cards.Add(card);
 		}
+		return page;
 	}
 
-	private void DestroyCards() {
+	public static void DestroyCards(List<GameObject> cards) {
 		for (int i = 0; i < cards.Count; i++) {
 			UnityEngine.Object.Destroy(cards[i]);
 		}
@@ -82,7 +89,7 @@ public class BuyManager {
 		selected = 0;
 		_showFiltersPopUp = false;
 		if (isPlay) DrawCards();
-		else DestroyCards();
+		else DestroyCards(cards);
 	}
 
 	public void OnGUI() {

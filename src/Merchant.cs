@@ -183,6 +183,9 @@ public class Merchant : MonoBehaviour {
 			if (GUILayout.Button("sell")) {
 				SwitchScene(MERCHANT_STATE.SELL);
 			}
+			if (GUILayout.Button("auction")) {
+				SwitchScene(MERCHANT_STATE.BID);
+			}
 			
 			GUILayout.FlexibleSpace();
 			GUILayout.EndVertical();

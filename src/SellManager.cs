@@ -23,26 +23,11 @@ public class SellManager {
 	}
 
 	private void DrawCards() {
-		DestroyCards();
-		currentPage = Mathf.Clamp(currentPage, 0, Mathf.Max(0, (owned.Count - 1) / MAX_CARD_PER_PAGE));
-
-		for (int i = currentPage * MAX_CARD_PER_PAGE; i < owned.Count && i < (currentPage + 1) * MAX_CARD_PER_PAGE; i++) {
-			int slot = i % MAX_CARD_PER_PAGE;
-			GameObject card = (GameObject) GameObject.Instantiate(Resources.Load("BasicCard"));
-			card.transform.position = new Vector3(60 - (slot % 4) * 40, 1, -70 + (slot / 4) * 60);
-			BasicCard cardScript = card.GetComponent<BasicCard>();
-			cardScript.SetCard(owned[i]);
-			cardScript.SetManager(gameObject);
-			DeckBuilder.DrawNumberOfCard(card, counts[owned[i]], false);
-			cards.Add(card);
+		BuyManager.DestroyCards(cards);
+		currentPage = BuyManager.DrawPage(cards, owned, currentPage, gameObject);
+		foreach (GameObject card in cards) {
+			DeckBuilder.DrawNumberOfCard(card, counts[card.GetComponent<BasicCard>().cardNumberAndSet], false);
 		}
-	}
-
-	private void DestroyCards() {
-		for (int i = 0; i < cards.Count; i++) {
-			UnityEngine.Object.Destroy(cards[i]);
-		}
-		cards.Clear();
 	}
 
 	private void ShowPage(int page) {
@@ -53,7 +38,7 @@ public class SellManager {
 	public void Play(bool isPlay) {
 		selected = 0;
 		if (!isPlay) {
-			DestroyCards();
+			BuyManager.DestroyCards(cards);
 			return;
 		}
 		owned.Clear();

@@ -173,6 +173,7 @@ namespace ServerStandIns
 			case "iap.php": return Iap(p, f);
 			case "lobby.php": return Lobby(p, f);
 			case "message.php": return Messages(p, f);
+			case "auction.php": return Auction(p, f);
 			}
 			return null;
 		}
@@ -360,6 +361,11 @@ namespace ServerStandIns
 			if (p.crystals < price)
 				return "KO You need " + price + " Shadow Crystals for this.";
 			p.crystals -= price;
+			if (pack <= 503 && !unopened) {
+				// A booster bought joins the unopened packs; the merchant opens it (for free) afterwards.
+				if (pack == 501) p.cotc++; else if (pack == 502) p.dp++; else p.sf++;
+				return Lines("OK", p.gold, p.crystals, p.cotc + "," + p.dp + "," + p.sf, string.Empty);
+			}
 			if (pack == 501 && unopened) p.cotc--;
 			if (pack == 502 && unopened) p.dp--;
 			if (pack == 503 && unopened) p.sf--;
