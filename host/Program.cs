@@ -20,6 +20,7 @@ namespace Host
 	{
 		static string shown = string.Empty;
 		static string scene = string.Empty;
+		static string lastLog;
 		static Dictionary<string, int> errors = new Dictionary<string, int>();
 
 		public static int Main(string[] args)
@@ -49,6 +50,10 @@ namespace Host
 					if (seen > 0)
 						return;
 				}
+				// So is a line logged again and again in a row (DraftMode's mode each frame).
+				if (text == lastLog)
+					return;
+				lastLog = text;
 				print(text);
 			};
 			Console.WriteLine("== Scene " + first + " ==");
@@ -112,7 +117,7 @@ namespace Host
 					GUIRecord.Type(rest);
 				break;
 			case "click":
-				GameObject go = GameObject.Find(rest);
+				GameObject go = FindCard(rest) ?? GameObject.Find(rest);
 				if (go == null) {
 					Console.WriteLine("No object named " + rest);
 					return;
@@ -196,13 +201,42 @@ namespace Host
 				else if (!string.IsNullOrEmpty(e.text) || e.kind == "TextField" || e.kind == "TextArea")
 					sb.AppendLine("      " + e);
 			}
-			// Cards shown on their own (the daily reward, the merchant's, the deck builder's).
-			foreach (GameObject go in EngineLoop.SceneObjects()) {
-				BasicCard card = go.GetComponent<BasicCard>();
-				if (card != null && go.activeInHierarchy && card.cardNumberAndSet != 0)
-					sb.AppendLine("      Card " + card.cardNumberAndSet + (Enum.IsDefined(typeof(CardsEnum), card.cardNumberAndSet) ? " " + (CardsEnum)card.cardNumberAndSet : string.Empty));
+			// Cards shown on their own (the daily reward, the merchant's, the deck builder's), with the
+			// name to click them by ("#N": the N-th card of that name).
+			Dictionary<string, int> seen = new Dictionary<string, int>();
+			foreach (GameObject go in Cards()) {
+				int card = go.GetComponent<BasicCard>().cardNumberAndSet;
+				string path = CardPath(go);
+				seen[path] = seen.ContainsKey(path) ? seen[path] + 1 : 1;
+				sb.AppendLine("      Card " + card + (Enum.IsDefined(typeof(CardsEnum), card) ? " " + (CardsEnum)card : string.Empty)
+					+ "  (click " + path + (seen[path] > 1 ? " #" + seen[path] : string.Empty) + ")");
 			}
 			return sb.ToString();
+		}
+
+		static List<GameObject> Cards()
+		{
+			return EngineLoop.SceneObjects().FindAll(delegate(GameObject go) {
+				BasicCard card = go.GetComponent<BasicCard>();
+				return card != null && go.activeInHierarchy && card.cardNumberAndSet != 0;
+			});
+		}
+
+		static string CardPath(GameObject go)
+		{
+			return (go.transform.parent != null ? go.transform.parent.name + "/" : string.Empty) + go.name;
+		}
+
+		// A shown card by the name Describe gives it ("Deck/Card 21", "Card 21 #2"); null if none.
+		static GameObject FindCard(string name)
+		{
+			int hash = name.LastIndexOf(" #"), n = 1;
+			if (hash > 0 && int.TryParse(name.Substring(hash + 2), out n))
+				name = name.Substring(0, hash);
+			else
+				n = 1;
+			List<GameObject> found = Cards().FindAll(delegate(GameObject go) { return CardPath(go) == name; });
+			return n >= 1 && n <= found.Count ? found[n - 1] : null;
 		}
 	}
 }

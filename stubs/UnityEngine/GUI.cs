@@ -435,7 +435,14 @@ namespace UnityEngine
 		public static GUILayoutOption MaxHeight(float maxHeight) { return new GUILayoutOption("MaxHeight", maxHeight); }
 
 		public static void Label(string text, params GUILayoutOption[] options) { GUI.Label(RectOf(options), text); }
-		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Label(RectOf(options), text); }
+		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options)
+		{
+			// A picture drawn as an empty label's background (the deck builder's hero icons) is shown by its name.
+			if (string.IsNullOrEmpty(text) && style != null && style.normal.background != null)
+				GUI.Label(RectOf(options), style.normal.background);
+			else
+				GUI.Label(RectOf(options), text);
+		}
 		public static void Label(Texture image, params GUILayoutOption[] options) { GUI.Label(RectOf(options), image); }
 		public static void Label(Texture image, GUIStyle style, params GUILayoutOption[] options) { GUI.Label(RectOf(options), image); }
 

@@ -165,6 +165,7 @@ namespace ServerStandIns
 			PlayerRecord p;
 			if (!Players.TryGetValue(login, out p))
 				p = AddPlayer(login);
+			if (Meltdown(p, page, f) is string meltdown) return meltdown;   // GameServerMeltdown.cs
 			switch (page) {
 			case "login.php": return Login(p, f);
 			case "award.php": return Award(p, f);

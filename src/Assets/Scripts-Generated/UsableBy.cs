@@ -2,7 +2,7 @@
 [System.Flags]
 public enum UsableBy : long {
     Hero = 1L << 0,
-    Character = 1L << 1,
+    Character = Human,   // the Human heroes' faction (decompiled heroes): they use Human cards
     Neutral = 1L << 2,
     Human = 1L << 3,
     Shadow = 1L << 4,

@@ -643,7 +643,7 @@ public class DeckBuilder : MonoBehaviour {
 						GameManager.mpIsObserving = false;
 						
 						GameManager.SetEnemyDeck(deckCards.GetCards());
-						GameManager.LoadScene("GamePlay");
+						GameManager.LoadScene("Gameplay");
 					}
 				}
 			}
