@@ -62,6 +62,7 @@ namespace Host
 			BuildConfig.cardsBaseUrl = BuildConfig.url + "/cards/";
 			BuildConfig.jasmineServer = "127.0.0.1";
 			BuildConfig.jasminePort = jasminePort;
+			BuildConfig.enableTournament = true;
 			Resources.Provider = Placeholder;
 			EngineLoop.SceneLoader = Build;
 			if (login != null)

@@ -160,6 +160,7 @@ namespace ServerStandIns
 				lines.Add(string.Join(";;;", new string[] { g.id.ToString(), g.state, g.player1.name, g.player1.rating.ToString(),
 					g.player2 == null ? string.Empty : g.player2.name, g.player2 == null ? string.Empty : g.player2.rating.ToString(),
 					g.victor, g.created, g.pw == string.Empty ? "0" : "1", g.type }));
+			lines.AddRange(TourList());
 			return Lines(lines.ToArray());
 		}
 

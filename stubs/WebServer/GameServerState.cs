@@ -173,6 +173,7 @@ namespace ServerStandIns
 			case "iap.php": return Iap(p, f);
 			case "lobby.php": return Lobby(p, f);
 			case "message.php": return Messages(p, f);
+			case "tournament.php": return Tournament(p, f);
 			}
 			return null;
 		}

@@ -1046,6 +1046,7 @@ public class GameManager : MonoBehaviour
 	static void EnterTournament(int id, string pw, bool observe)
 	{
 		tournamentInfo = new TournamentInfo();
+		Tournament.currentFrame = TournamentFrame.waiting;
 		if (observe) {
 			tid = id;
 		} else {
@@ -1064,7 +1065,8 @@ public class GameManager : MonoBehaviour
 	// id;;;size;;;cursize;;;lobby_id;;;round;;;state;;;type;;;champion;;;matchPass,
 	// the wait list ("id:name" joined by '#'), the chat (url-escaped), the matches
 	// ("round:id1:name1:id2:name2" joined by '#'), then one game per line
-	// (player1Id;;;player2Id;;;ratio;;;result;;;lobby_id;;;state). A ping may answer "OK" alone.
+	// (player1Id;;;player2Id;;;ratio;;;result;;;lobby_id;;;state). A ping may answer "OK" alone;
+	// the reply is trimmed, so no matches yet leaves out the matches line.
 	public static void TournamentUpdate(bool isPingOnly)
 	{
 		Post("tournament.php", "a=update\ntour_id=" + tid + "\nping=" + (isPingOnly ? 1 : 0), ReadTournament, false);
@@ -1072,7 +1074,7 @@ public class GameManager : MonoBehaviour
 
 	static void ReadTournament(string[] lines)
 	{
-		if (lines.Length < 5) {
+		if (lines.Length < 4) {
 			return;
 		}
 		TournamentInfo info = tournamentInfo;
@@ -1093,7 +1095,7 @@ public class GameManager : MonoBehaviour
 			}
 		}
 		info.chatText = WWW.UnEscapeURL(lines[3]);
-		info.matches = lines[4];
+		info.matches = Line(lines, 4);
 		info.ListTournamentGame.Clear();
 		for (int i = 5; i < lines.Length; i++) {
 			if (lines[i] == string.Empty) {

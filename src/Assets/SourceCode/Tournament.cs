@@ -97,7 +97,7 @@ public class Tournament : MonoBehaviour
 				currentFrame = TournamentFrame.hierachy;
 			}
 			
-			if(GameManager.tournamentInfo.state.Contains("playing") && GameManager.tournamentInfo.type.Contains("normal")){
+			if(GameManager.tournamentInfo.state.Contains("playing")){
 				currentFrame = TournamentFrame.hierachy;
 				
 			}
@@ -239,7 +239,7 @@ public class Tournament : MonoBehaviour
 			GUILayout.Label("ENTRY FEE: 700sc");
 		}
 		
-		if(GameManager.tournamentInfo.size == 1){
+		if(GameManager.tournamentInfo.size == 4){
 			GUILayout.Label("REWARDS: 1st - 250sc, 2nd - 100sc");	
 		}else{
 			GUILayout.Label("REWARDS: 1st - 500sc, 2nd - 200sc");

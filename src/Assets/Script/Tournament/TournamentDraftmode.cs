@@ -833,6 +833,7 @@ public class TournamentDraftMode
 				{
 					choosingTime = 0;
 					isGetRandomCard = true;
+					ChooseRandomLibraryCard();
 				}else
 				if(state == StateEnum.chooseDeck)
 				{
