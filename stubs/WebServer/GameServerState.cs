@@ -175,6 +175,7 @@ namespace ServerStandIns
 			case "lobby.php": return Lobby(p, f);
 			case "message.php": return Messages(p, f);
 			case "auction.php": return Auction(p, f);
+			case "tournament.php": return Tournament(p, f);
 			}
 			return null;
 		}
