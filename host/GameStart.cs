@@ -25,15 +25,15 @@ namespace Host
 			{ "WorldMap", new[] { "WorldMap: WorldMap" } },
 			{ "DailyReward", new[] { "DailyReward: DailyReward" } },
 			{ "Gameplay", new[] { "Main Camera: Camera, CameraControl", "Gameplay: Gameplay", "Player Mat 1: Playmat", "Player Mat 2: Playmat",
-				"drawPathAll: iTweenPath", "drawPathEnemy: iTweenPath" } },
+				"drawPathAll: iTweenPath", "drawPathEnemy: iTweenPath", "GraveyardDisplay: GraveyardListDisplay, DeckListDisplay", "Stage: GUITexture, Stage" } },
 			{ "Lobby", new[] { "Lobby: Lobby" } },
 			{ "Merchant", new[] { "Merchant: Merchant" } },
 			{ "DeckBuilder", new[] { "DeckBuilder: DeckBuilder" } },
 			{ "Tournaments", new[] { "TourObject: Tournament" } },
 			{ "MeltdownSelect", new[] { "DraftMode: DraftMode" } },
-			{ "Victory", new[] { "EndGame: EndGame" } },
-			{ "Defeat", new[] { "EndGame: EndGame" } },
-			{ "Draw", new[] { "EndGame: EndGame" } },
+			{ "Victory", new[] { "EndGame: EndGame, StatsAnimator", "Award: Award" } },
+			{ "Defeat", new[] { "EndGame: EndGame, StatsAnimator", "Award: Award" } },
+			{ "Draw", new[] { "EndGame: EndGame, StatsAnimator", "Award: Award" } },
 		};
 
 		// Children of the card prefabs ("card", "BasicCard", "DeckCard") that the code finds by name.
@@ -133,6 +133,12 @@ namespace Host
 				reward.card = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("BasicCard"));
 				reward.card.SetActive(false);
 			}
+			if (go.GetComponent<EndGame>() != null) {
+				// The end screen's button: its click goes up to EndGame.Close.
+				GameObject button = Part("Continue", go);
+				button.AddComponent<BoxCollider>();
+				button.AddComponent<BroadcastClick>().methodName = "Close";
+			}
 			iTweenPath path = go.GetComponent<iTweenPath>();
 			if (path != null) {
 				// The card draw paths: from the deck's corner up and to the hand.
@@ -215,6 +221,11 @@ namespace Host
 				go.AddComponent<CardObject>();
 				go.AddComponent<UIDragCard>();
 				Part("energyFragments", Part("particles", go)).AddComponent<ParticleSystem>();
+				GameObject outline = Part("outline", go);
+				CardOutline colours = outline.AddComponent<CardOutline>();
+				for (int i = 0; i < colours.outlines.Length; i++)
+					colours.outlines[i] = new Material();
+				outline.AddComponent<CardHighlight>();
 			}
 			if (path == "Targeting") {
 				// The targeting line: from origin to target, with their particles.

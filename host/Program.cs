@@ -5,7 +5,8 @@
 //   LABEL            press the button (or toggle) with that text ("" presses a button without text)
 //   press N          press the N-th button of the screen (the number shown before it)
 //   type TEXT        type into the first text field; type N TEXT into the N-th (from 0)
-//   click NAME       click the object with that name (OnMouseDown/Up/UpAsButton, NGUI's OnPress/OnClick)
+//   click NAME       click the object with that name (OnMouseDown/Up/UpAsButton, NGUI's OnPress/OnClick);
+//                    in a match the cards in play and in hand are listed by name (* marks those that can act)
 //   wait N | wait Ns run N frames, or N simulated seconds
 //   screen           print the screen again
 //   quit             stop (also at the end of the input)
@@ -112,7 +113,7 @@ namespace Host
 					GUIRecord.Type(rest);
 				break;
 			case "click":
-				GameObject go = GameObject.Find(rest);
+				GameObject go = MatchCard(rest) ?? GameObject.Find(rest);
 				if (go == null) {
 					Console.WriteLine("No object named " + rest);
 					return;
@@ -202,7 +203,52 @@ namespace Host
 				if (card != null && go.activeInHierarchy && card.cardNumberAndSet != 0)
 					sb.AppendLine("      Card " + card.cardNumberAndSet + (Enum.IsDefined(typeof(CardsEnum), card.cardNumberAndSet) ? " " + (CardsEnum)card.cardNumberAndSet : string.Empty));
 			}
+			// The end screen's figures (StatsAnimator's fields, which the scene's labels show) and its button.
+			foreach (GameObject go in EngineLoop.SceneObjects()) {
+				StatsAnimator stats = go.GetComponent<StatsAnimator>();
+				if (stats != null && stats.IsReady)
+					sb.AppendLine("      Gold " + stats.GoldEarned + ", " + stats.XpEarned + ", xp " + stats.CurrentXp + ", turns " + stats.TurnsPlayed
+						+ ", time " + stats.MatchTime + "; " + stats.AllyCountLabel + " " + stats.AllyCountText + ", " + stats.TotalDmgLabel + " " + stats.TotalDmgText
+						+ "\n      Continue (click Continue)");
+			}
+			// The match's cards in play and in the player's hand, by the object name to click.
+			if (Application.loadedLevelName == "Gameplay" && GameModel.GetHero(0) != null)
+				for (int side = 0; side < 2; side++) {
+					sb.AppendLine("      " + (side == 0 ? "Player" : "Enemy") + ": resources " + GameModel.ResourcesCount(side) + ", deck " + GameModel.DeckCount(side)
+						+ ", graveyard " + GameModel.GraveyardCount(side) + (side == 1 ? ", hand " + GameModel.HandCount(1) : string.Empty));
+					foreach (KeyValuePair<string, ShadowEraCard> c in MatchCards(side))
+						sb.AppendLine("        " + c.Key + " " + c.Value.gameObject.name + ": " + c.Value.GetCardName()
+							+ (c.Key == "hand" ? string.Empty : " " + c.Value.attack + "/" + c.Value.curHealth)
+							+ (GameModel.gameData.highlightedCards.Contains(c.Value) ? " *" : string.Empty)
+							+ (Gameplay.Instance != null && Gameplay.Instance.clickedCard == c.Value ? " (selected)" : string.Empty));
+				}
 			return sb.ToString();
+		}
+
+		// Hero, allies, items (and for the player the hand) of a side, with their zone.
+		static List<KeyValuePair<string, ShadowEraCard>> MatchCards(int side)
+		{
+			List<KeyValuePair<string, ShadowEraCard>> cards = new List<KeyValuePair<string, ShadowEraCard>>();
+			cards.Add(new KeyValuePair<string, ShadowEraCard>("hero", GameModel.GetHero(side)));
+			for (int i = 0; i < GameModel.AlliesCount(side); i++)
+				cards.Add(new KeyValuePair<string, ShadowEraCard>("ally", GameModel.GetAlly(side, i)));
+			for (int i = 0; i < GameModel.ItemsCount(side); i++)
+				cards.Add(new KeyValuePair<string, ShadowEraCard>("item", GameModel.GetItem(side, i)));
+			for (int i = 0; side == 0 && i < GameModel.HandCount(0); i++)
+				cards.Add(new KeyValuePair<string, ShadowEraCard>("hand", GameModel.GetHand(0, i)));
+			cards.RemoveAll(delegate(KeyValuePair<string, ShadowEraCard> c) { return c.Value == null || c.Value.gameObject == null; });
+			return cards;
+		}
+
+		// A listed match card with that object name (copies of a card share it: a marked one first), or null.
+		static GameObject MatchCard(string name)
+		{
+			GameObject found = null;
+			for (int side = 0; Application.loadedLevelName == "Gameplay" && GameModel.GetHero(0) != null && side < 2; side++)
+				foreach (KeyValuePair<string, ShadowEraCard> c in MatchCards(side))
+					if (c.Value.gameObject.name == name && (found == null || GameModel.gameData.highlightedCards.Contains(c.Value)))
+						found = c.Value.gameObject;
+			return found;
 		}
 	}
 }

@@ -40,6 +40,7 @@ public class Award : MonoBehaviour {
 		Debug.Log(formData);
 		HeaderMenu.DisplayServerMessage(true);
 		yield return GameManager.Instance.StartCoroutine(GameManager.Instance.DoPost("award.php", formData));
+		HeaderMenu.DisplayServerMessage(false);
         string response = GameManager.Instance.postMessage;
 		Debug.Log(response);
 

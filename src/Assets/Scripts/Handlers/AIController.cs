@@ -85,7 +85,6 @@ public class AIController : GameController
 			}
 		}
 		Debug.Log("AI sacrifices " + (choice == null ? "nothing" : choice.GetCardName()));
-		Record(GameManager.MoveTypeEnum.sacrifice, choice);
 		if (choice == null)
 			GameModel.GameStateActivate(GameState.GameStateType.action);
 		else
@@ -226,14 +225,12 @@ public class AIController : GameController
 	{
 		if (attack)
 		{
-			Record(GameManager.MoveTypeEnum.attack, card);
 			if (GameModel.game != null)
 				StartAttack(card);		// the target is picked on the next step
 			else
 				GameModel.Attack(card, GetBestAttackTarget(card));
 			return;
 		}
-		Record(GameManager.MoveTypeEnum.cast, card);
 		GameModel.gameData.isAttacking = false;
 		GameModel.gameData.castedFromButton = GameModel.HandContains(card);
 		Cast(card);
@@ -250,10 +247,10 @@ public class AIController : GameController
 	private void PickTarget()
 	{
 		GameData data = GameModel.gameData;
-		List<ShadowEraCard> options = data.highlightedCards;
-		if (options.Count > 0)
+		if (data.highlightedCards.Count > 0)
 		{
 			ShadowEraCard target = data.isAttacking ? GetBestAttackTarget(data.attacker) : data.attacker.AI_PickBestTarget();
+			List<ShadowEraCard> options = data.highlightedCards;	// read after the look-ahead, which highlights anew
 			GameModel.SetTarget(options.Contains(target) ? target : options[0], true);
 		}
 		else if (data.targetsPicked > 0)
@@ -269,14 +266,7 @@ public class AIController : GameController
 
 	private void EndTurn()
 	{
-		Record(GameManager.MoveTypeEnum.endTurn, null);
 		GameModel.GameStateActivate(GameState.GameStateType.discard);
-	}
-
-	private static void Record(GameManager.MoveTypeEnum move, ShadowEraCard card)
-	{
-		if (!GameModel.isSimulating)
-			GameManager.RecordMove(move, card);
 	}
 
 	// Where a hero (99) or ally sits, to find the same card in a copy of the model.

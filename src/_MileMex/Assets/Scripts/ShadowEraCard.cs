@@ -310,7 +310,7 @@ public class ShadowEraCard {
         originalAttackType = copy.originalAttackType;
         isDying = copy.isDying;
         deathDelay = copy.deathDelay;
-        game = copy.game;
+        game = null;	// a copy lives in a simulated model (GameModel.CreateCopy), which has no Gameplay to drive
         pendingDamage = new List<DamageInfo>();
         shadowEnergy = copy.shadowEnergy;
         isPlayedFaceDown = copy.isPlayedFaceDown;
