@@ -34,7 +34,11 @@ namespace Host
 			{ "Victory", new[] { "EndGame: EndGame" } },
 			{ "Defeat", new[] { "EndGame: EndGame" } },
 			{ "Draw", new[] { "EndGame: EndGame" } },
+			{ "Message", new[] { "Message: Message" } },
 		};
+
+		// The songs the screens put on AudioManager's playlist; every scene's "Music" object holds them as blank clips.
+		static readonly string[] songs = { "Menu2", "MenuTheme", "Battle1", "Battle2", "Battle3", "Victory", "Failure" };
 
 		// Children of the card prefabs ("card", "BasicCard", "DeckCard") that the code finds by name.
 		static readonly string[] cardParts = { "Card Front", "Card Back", "Foil", "attack", "health", "ShadowEnergy",
@@ -109,6 +113,9 @@ namespace Host
 				Arrange(scene, go);
 				go.SetActive(true);
 			}
+			Music music = new GameObject("Music").AddComponent<Music>();
+			music.music = Array.ConvertAll(songs, delegate(string song) { return (AudioClip)Resources.Blank(song, typeof(AudioClip)); });
+			music.musicFile = new string[0];
 		}
 
 		// What the scenes hold beyond blanks: the hero portraits, the chest and its card, the mats, the draw paths.
@@ -215,6 +222,19 @@ namespace Host
 				go.AddComponent<CardObject>();
 				go.AddComponent<UIDragCard>();
 				Part("energyFragments", Part("particles", go)).AddComponent<ParticleSystem>();
+			}
+			if (path == "Activated")
+				FillFields(go.AddComponent<ActivatedScript>());   // the cast card's circle: its two waves
+			// The world environment's birds and clouds (WorldEnvirontment).
+			if (path == "Bird")
+				go.AddComponent<Bird>();
+			if (path == "FollowingBird") {
+				go.AddComponent<Animation>();
+				go.AddComponent<FollowBird>();
+			}
+			if (path.StartsWith("FlyingCloud")) {
+				go.AddComponent<ParticleEmitter>();
+				go.AddComponent<Cloud>();
 			}
 			if (path == "Targeting") {
 				// The targeting line: from origin to target, with their particles.

@@ -1,4 +1,4 @@
-// The start: `dotnet run --project host -- [scene] [--login NAME] [--port N] [--jasmine-port N] [--join]`
+// The start: `dotnet run --project host -- [scene] [--login NAME] [--port N] [--jasmine-port N] [--join] [--prefs FILE]`
 // (--join: use the server stand-ins of another start at those ports, for a second player).
 // Does Unity's part (GameStart), runs frames, prints what each screen shows when it changes and
 // reads the person's input, one line at a time, from standard input:
@@ -34,6 +34,8 @@ namespace Host
 					port = int.Parse(args[++i]);
 				else if (args[i] == "--jasmine-port" && i + 1 < args.Length)
 					jasminePort = int.Parse(args[++i]);
+				else if (args[i] == "--prefs" && i + 1 < args.Length)
+					PlayerPrefs.FilePath = args[++i];   // PlayerPrefs kept in that file from one start to the next
 				else if (args[i] == "--join")
 					join = true;
 				else
@@ -202,6 +204,10 @@ namespace Host
 				if (card != null && go.activeInHierarchy && card.cardNumberAndSet != 0)
 					sb.AppendLine("      Card " + card.cardNumberAndSet + (Enum.IsDefined(typeof(CardsEnum), card.cardNumberAndSet) ? " " + (CardsEnum)card.cardNumberAndSet : string.Empty));
 			}
+			// The song AudioManager plays (clips are blank).
+			GameObject audio = GameObject.Find("AudioManager");
+			if (audio != null && audio.GetComponent<AudioManager>().curState == AudioManager.PlayState.playing)
+				sb.AppendLine("      Music \"" + audio.GetComponent<AudioManager>().playing + "\"");
 			return sb.ToString();
 		}
 	}

@@ -456,6 +456,8 @@ public class Message : MonoBehaviour
 
         if (result.ToUpper ().StartsWith ("OK"))
         {
+            if (message [5].StartsWith ("0"))
+                GameManager.unreadMessages--;
             messageList.RemoveAt (index);
             checkList.RemoveAt (index);
             Instance.StartCoroutine (GetMessages ());
@@ -468,10 +470,12 @@ public class Message : MonoBehaviour
         string[] message = messageList [index];
         string formData = "id=" + message [4] + "\n";
         formData += "action=Read\n";
+        bool unread = messageList [index] [5].StartsWith ("0");
         messageList [index] [5] = "1";
         yield return GameManager.Instance.StartCoroutine (GameManager.Instance.DoPost ("message.php", formData));
 
-        GameManager.unreadMessages--;
+        if (unread)
+            GameManager.unreadMessages--;
         if (GameManager.unreadMessages == 0)
             GameManager.showedUnreadMessages = false;
     }

@@ -46,7 +46,7 @@ public class AudioManager : MonoBehaviour
     private void Init()
     {
         DontDestroyOnLoad(gameObject);
-        curState = PlayState.loading;
+        curState = PlayState.stopped;
 
         bool isMusicOn = PlayerPrefs.GetInt("music", 1) == 1;
         SetSound(isMusicOn);

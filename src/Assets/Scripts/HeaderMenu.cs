@@ -208,8 +208,8 @@ public class HeaderMenu : MonoBehaviour
 		GUILayout.BeginHorizontal();
 		GUILayout.Label(GameManager.Instance.playerName + "   " + GameManager.GetPlayerMoney() + "g   " + GameManager.GetPlayerShadowCrystals() + " crystals");
 		GUILayout.FlexibleSpace();
-		string[] labels = { "World Map", "Lobby", "Deck Builder", "Merchant" };
-		string[] scenes = { "WorldMap", "Lobby", "DeckBuilder", "Merchant" };
+		string[] labels = { "World Map", "Lobby", "Deck Builder", "Merchant", "Messages" };
+		string[] scenes = { "WorldMap", "Lobby", "DeckBuilder", "Merchant", "Message" };
 		for (int i = 0; i < labels.Length; i++) {
 			if (GUILayout.Button(labels[i])) {
 				showHeader = false;
@@ -218,6 +218,12 @@ public class HeaderMenu : MonoBehaviour
 				}
 				GameManager.LoadScene(scenes[i]);
 			}
+		}
+		// The music setting (PlayerPrefs "music", read by AudioManager when it starts).
+		bool musicOn = PlayerPrefs.GetInt("music", 1) == 1;
+		if (GUILayout.Button(musicOn ? "Music: On" : "Music: Off")) {
+			PlayerPrefs.SetInt("music", musicOn ? 0 : 1);
+			AudioManager.SetSound(!musicOn);
 		}
 		if (GUILayout.Button("Close")) {
 			showHeader = false;
