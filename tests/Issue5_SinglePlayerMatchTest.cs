@@ -16,6 +16,7 @@ public class Issue5_SinglePlayerMatchTest
 		using (JasmineServer jasmine = new JasmineServer(0, server.State)) {
 			try {
 				GameStart.Begin("demo", GameStart.FirstScene, server, jasmine);
+				UnityEngine.Random.seed = 1;   // the same deal every run
 				Assert.True(Play(() => GUIRecord.Shows("PLAY"), 600));
 				GUIRecord.Press("PLAY");
 				Assert.True(Play(() => GUIRecord.Shows("hero12"), 600));

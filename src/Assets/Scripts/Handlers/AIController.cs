@@ -251,11 +251,11 @@ public class AIController : GameController
 		{
 			ShadowEraCard target = data.isAttacking ? GetBestAttackTarget(data.attacker) : data.attacker.AI_PickBestTarget();
 			List<ShadowEraCard> options = data.highlightedCards;	// read after the look-ahead, which highlights anew
-			GameModel.SetTarget(options.Contains(target) ? target : options[0], true);
+			GameModel.SetTarget(options.Contains(target) ? target : options[0]);
 		}
 		else if (data.targetsPicked > 0)
 		{
-			GameModel.SetTarget(null, true);
+			GameModel.SetTarget(null);
 		}
 		else
 		{
