@@ -12,6 +12,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 namespace Host
@@ -149,7 +150,8 @@ namespace Host
 			int same = 0;
 			for (int i = 0; i < 900 && same < 90; i++) {
 				Step();
-				string now = Describe();
+				// A ticking turn timer ("0:42") does not keep the screen from settling.
+				string now = Regex.Replace(Describe(), "\"\\d+:\\d\\d\"", "\"#:##\"");
 				same = now == last ? same + 1 : 0;
 				last = now;
 			}

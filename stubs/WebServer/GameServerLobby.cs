@@ -109,11 +109,10 @@ namespace ServerStandIns
 				if (g.player2 != p)
 					return "KO You are not in this game.";
 				g.deck2 = Shuffled(Str(f, "deck"));
-				g.state = "started";
+				g.state = "playing";
 				return "OK";
 			case "observe":
-				if (g.pw != string.Empty && g.pw != Str(f, "pw"))
-					return "KO Wrong password.";
+				// The Lobby asks a password only to join a waiting game, so watching needs none.
 				return Lines("OK", g.state);
 			case "check_game":
 				return "OK";
@@ -123,7 +122,7 @@ namespace ServerStandIns
 			case "leave":
 				if (g.state == "waiting" && g.player1 == p)
 					Games.Remove(g);
-				else if (g.state == "started" && (g.player1 == p || g.player2 == p)) {
+				else if (g.state == "playing" && (g.player1 == p || g.player2 == p)) {
 					g.state = "finished";
 					g.victor = (g.player1 == p ? g.player2 : g.player1).name;
 				}
@@ -141,7 +140,7 @@ namespace ServerStandIns
 				g.state = "building";
 			} else {
 				g.deck2 = Shuffled(deck);
-				g.state = "started";
+				g.state = "playing";
 			}
 			return Lines("OK", g.id);
 		}

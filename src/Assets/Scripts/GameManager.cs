@@ -1336,6 +1336,10 @@ public class GameManager : MonoBehaviour
 		case "END":
 			mpState = "finished";
 			mpVictor = Line(f, 1);
+			// The match shows its end screen (Gameplay.Update, by mpVictor).
+			if (GameModel.game != null && !mpIsObserving) {
+				GameModel.game.exiting = true;
+			}
 			break;
 		}
 	}

@@ -14,6 +14,9 @@ public class ReplayController : GameController
 			return;
 		}
 		if (game == null || game.blockedInput || GameManager.mpHistory == string.Empty) return;
+		// Moves are made in the mover's sacrifice, action and target states (not while dealing).
+		GameState.GameStateType state = GameModel.CurGameState();
+		if (state != GameState.GameStateType.sacrifice && state != GameState.GameStateType.action && state != GameState.GameStateType.target) return;
 
 		string[] moves = GameManager.mpHistory.Split('#');
 		if (GameManager.mpTurnIndex >= moves.Length) return;
