@@ -90,6 +90,17 @@ public class Issue7_MultiplayerTest
 				System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result.Content.ReadAsStringAsync().Result;
 	}
 
+	// Presses the button once the match's help messages (OK) are out of the way.
+	static void PressPastHelp(string button)
+	{
+		while (Until(() => GUIRecord.Shows(button) || GUIRecord.Shows("OK")) && !GUIRecord.Shows(button)) {
+			GUIRecord.Press("OK");
+			EngineLoop.Step();
+		}
+		Assert.True(GUIRecord.Shows(button));
+		GUIRecord.Press(button);
+	}
+
 	// A move line as GameManager.RecordMove sends it.
 	static string Move(string name, string type, int owner, string zone, int index)
 	{
@@ -120,12 +131,16 @@ public class Issue7_MultiplayerTest
 				rival.Send(Move("Rival", "cast", 0, "hand", 0));
 				Assert.True(Until(() => GameModel.AlliesCount(1) == 1));
 				rival.Send(Move("Rival", "endTurn", 0, "none", -1));
-				Assert.True(Until(() => GameModel.CurSide() == 0 && (GUIRecord.Shows("SKIP") || GUIRecord.Shows("OK")), 6000));
-				if (GUIRecord.Shows("OK"))
-					GUIRecord.Press("OK");   // the sacrifice help
-				Assert.True(Until(() => GUIRecord.Shows("SKIP")));
-				GUIRecord.Press("SKIP");
+				Assert.True(Until(() => GameModel.CurSide() == 0, 6000));
+				PressPastHelp("SKIP");
 				Assert.True(Until(() => rival.Has("MOVE|Demo,sacrifice,0,none,-1,0")));
+				PressPastHelp("END TURN");
+				Assert.True(Until(() => rival.Has("MOVE|Demo,endTurn,0,none,-1,0") && GameModel.CurSide() == 1));
+				// Rival's second turn: the Firesnake attacks Demo's hero.
+				rival.Send(Move("Rival", "sacrifice", 0, "none", -1));
+				rival.Send(Move("Rival", "attack", 0, "ally", 0));
+				rival.Send(Move("Rival", "target", 1, "hero", 0));
+				Assert.True(Until(() => GameModel.GetHero(0).curHealth < 30, 6000));
 				GameManager.SFSChat("good game");
 				Assert.True(Until(() => rival.Has("CHAT|Demo|good game")));
 				rival.Send("END|Rival");
@@ -196,6 +211,7 @@ public class Issue7_MultiplayerTest
 				rival.Send(Move("Rival", "sacrifice", 0, "hand", 0));
 				rival.Send(Move("Rival", "cast", 0, "hand", 0));
 				Assert.True(Until(() => GameModel.AlliesCount(0) == 1, 6000));
+				Assert.Equal(string.Join("#", server.State.Game(1).moves), GameManager.mpHistory);   // each move once
 				Assert.Empty(carol.Got.FindAll(delegate(string l) { return l.StartsWith("MOVE|Demo"); }));
 			}
 		});

@@ -1290,6 +1290,7 @@ public class GameManager : MonoBehaviour
 			return;
 		}
 		sfsRoom = mid;
+		mpHistory = string.Empty;   // the room sends the match's moves so far (mpTurnIndex of them are played)
 		Instance.smartFox.Send("JOIN|" + mid + "|" + (mpIsObserving ? "observer" : "player"));
 	}
 
