@@ -1292,6 +1292,7 @@ public class GameManager : MonoBehaviour
 			return;
 		}
 		sfsRoom = mid;
+		mpHistory = string.Empty;   // the room sends the match's moves so far (mpTurnIndex of them are played)
 		Instance.smartFox.Send("JOIN|" + mid + "|" + (mpIsObserving ? "observer" : "player"));
 	}
 
@@ -1338,6 +1339,10 @@ public class GameManager : MonoBehaviour
 		case "END":
 			mpState = "finished";
 			mpVictor = Line(f, 1);
+			// The match shows its end screen (Gameplay.Update, by mpVictor).
+			if (GameModel.game != null && !mpIsObserving) {
+				GameModel.game.exiting = true;
+			}
 			break;
 		}
 	}
