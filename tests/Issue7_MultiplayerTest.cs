@@ -152,6 +152,36 @@ public class Issue7_MultiplayerTest
 		});
 	}
 
+	// Rival's hero, at 1 health with an empty deck, takes 1 damage at its next draw after both
+	// players' moves: Demo's client sends END|Demo, shows Victory, the server records Demo as victor
+	// and Continue goes back to the Lobby.
+	[Fact]
+	public void AHeroAtZeroHealthEndsTheMatchWithVictoryForTheOtherPlayer()
+	{
+		Run(delegate(GameWebServer server) {
+			GUIRecord.Press("Quick Game");
+			Assert.True(Until(() => Application.loadedLevelName == "Gameplay" && GameManager.mid == 1));
+			Post("rival", "a=join&game_id=1&pw=&deck=" + RivalDeck);
+			using (Remote rival = new Remote("Rival", 1, "player")) {
+				Assert.True(Until(() => GameModel.GetEnemyHero() != null && GameModel.CurGameState() == GameState.GameStateType.sacrifice));
+				GameModel.GetHero(1).SetHealth(1);
+				while (GameModel.DeckCount(1) > 0)
+					GameModel.RemoveDeck(GameModel.GetDeck(1, 0));
+				rival.Send(Move("Rival", "sacrifice", 0, "none", -1));
+				rival.Send(Move("Rival", "endTurn", 0, "none", -1));
+				Assert.True(Until(() => GameModel.CurSide() == 0, 6000));
+				PressPastHelp("SKIP");
+				PressPastHelp("END TURN");
+				Assert.True(Until(() => Application.loadedLevelName == "Victory", 6000));
+				Assert.True(rival.Has("END|Demo"));
+				Assert.True(Until(() => server.State.Game(1).awarded.Contains("demo")));
+				Assert.Equal("Demo", server.State.Game(1).victor);
+				GameObject.Find("Continue").SendMessage("OnPress", true);
+				Assert.True(Until(() => Application.loadedLevelName == "Lobby"));
+			}
+		});
+	}
+
 	// Rival's game, found by the Lobby's search: a wrong password is refused, the right one joins.
 	[Fact]
 	public void TheLobbyListsAGameWithAPasswordAndJoinsItWithTheRightOne()
