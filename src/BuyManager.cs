@@ -55,15 +55,15 @@ public class BuyManager {
 		currentPage = DrawPage(cards, filtered, currentPage, gameObject);
 	}
 
-	// Shows the page (kept within the list) of twelve cards of the list, managed by manager; the
-	// SellManager's page too. Returns the page shown.
-	public static int DrawPage(List<GameObject> cards, List<int> list, int page, GameObject manager) {
-		page = Mathf.Clamp(page, 0, Mathf.Max(0, (list.Count - 1) / MAX_CARD_PER_PAGE));
+	// Shows the page (kept within the list) of the list's cards, perPage of them in rows of columns,
+	// managed by manager; the SellManager's and the auction house's pages too. Returns the page shown.
+	public static int DrawPage(List<GameObject> cards, List<int> list, int page, GameObject manager, int perPage = MAX_CARD_PER_PAGE, int columns = 4) {
+		page = Mathf.Clamp(page, 0, Mathf.Max(0, (list.Count - 1) / perPage));
 
-		for (int i = page * MAX_CARD_PER_PAGE; i < list.Count && i < (page + 1) * MAX_CARD_PER_PAGE; i++) {
-			int slot = i % MAX_CARD_PER_PAGE;
+		for (int i = page * perPage; i < list.Count && i < (page + 1) * perPage; i++) {
+			int slot = i % perPage;
 			GameObject card = (GameObject) GameObject.Instantiate(Resources.Load("BasicCard"));
-			card.transform.position = new Vector3(60 - (slot % 4) * 40, 1, -70 + (slot / 4) * 60);
+			card.transform.position = new Vector3(20 * (columns - 1) - (slot % columns) * 40, 1, -70 + (slot / columns) * 60);
 			BasicCard cardScript = card.GetComponent<BasicCard>();
 			cardScript.SetCard(list[i]);
 			cardScript.SetManager(manager);

@@ -35,24 +35,12 @@ public class BaseAuction {
 	}
 
 	public void DestroyCards() {
-		for (int i = 0; i < cards.Count; i++) {
-			UnityEngine.Object.Destroy(cards[i]);
-		}
-		cards.Clear();
+		BuyManager.DestroyCards(cards);
 	}
 
 	private void ShowPage(int page) {
 		DestroyCards();
-		currentPage = page;
-		for (int i = page * MAX_CARD_PER_PAGE; i < store.Count && i < (page + 1) * MAX_CARD_PER_PAGE; i++) {
-			int slot = i % MAX_CARD_PER_PAGE;
-			GameObject card = (GameObject) GameObject.Instantiate(Resources.Load("BasicCard"));
-			card.transform.position = new Vector3(80 - (slot % 5) * 40, 1, -70 + (slot / 5) * 60);
-			BasicCard cardScript = card.GetComponent<BasicCard>();
-			cardScript.SetCard(store[i]);
-			cardScript.SetManager(gameObject);
-			cards.Add(card);
-		}
+		currentPage = BuyManager.DrawPage(cards, store, page, gameObject, MAX_CARD_PER_PAGE, 5);
 	}
 
 	private void LoadOrders() {
