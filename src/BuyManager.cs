@@ -137,18 +137,26 @@ public class BuyManager {
 
 	// iap.php merchant=buy, card: OK when the server took the price and added the card, else KO and the reason.
 	IEnumerator DoBuy(int card) {
+		return Deal("merchant=buy\ncard=" + card, delegate {
+			HeaderMenu.ShowMessageOK(ShadowEraCard.GetCardName(card) + " has joined your library.");
+		});
+	}
+
+	// A purchase or sale through iap.php (the SellManager's too), the server message shown meanwhile:
+	// on OK the player's data is reloaded and onOK runs, else the server's reason is shown.
+	public static IEnumerator Deal(string data, Action onOK) {
 		GameManager.isServerProcessing = true;
 		HeaderMenu.DisplayServerMessage(true);
-		yield return GameManager.Instance.StartCoroutine(GameManager.Instance.DoPost("iap.php", "merchant=buy\ncard=" + card));
+		yield return GameManager.Instance.StartCoroutine(GameManager.Instance.DoPost("iap.php", data));
 		HeaderMenu.DisplayServerMessage(false);
 		GameManager.isServerProcessing = false;
 
 		string message = GameManager.Instance.postMessage;
 		if (message.StartsWith("OK")) {
 			GameManager.LoginRefresh();
-			HeaderMenu.ShowMessageOK(ShadowEraCard.GetCardName(card) + " has joined your library.");
+			onOK();
 		} else {
-			HeaderMenu.ShowMessageOK(message.StartsWith("KO") ? message.Substring(2).Trim() : message);
+			HeaderMenu.ShowMessageOK(GameManager.Reason(message));
 		}
 	}
 

@@ -28,10 +28,7 @@ public class OpenPackManager {
 	}
 
 	public void Play(bool isPlay) {
-		for (int i = 0; i < cards.Count; i++) {
-			UnityEngine.Object.Destroy(cards[i]);
-		}
-		cards.Clear();
+		BuyManager.DestroyCards(cards);
 		revealed.Clear();
 		if (!isPlay) return;
 

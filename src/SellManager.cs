@@ -100,25 +100,15 @@ public class SellManager {
 
 	// iap.php merchant=sell, card: OK when the server paid and took one copy from the library, else KO and the reason.
 	IEnumerator Sell(int card, int price) {
-		GameManager.isServerProcessing = true;
-		HeaderMenu.DisplayServerMessage(true);
-		yield return GameManager.Instance.StartCoroutine(GameManager.Instance.DoPost("iap.php", "merchant=sell\ncard=" + card));
-		HeaderMenu.DisplayServerMessage(false);
-		GameManager.isServerProcessing = false;
-
-		string message = GameManager.Instance.postMessage;
-		if (!message.StartsWith("OK")) {
-			HeaderMenu.ShowMessageOK(message.StartsWith("KO") ? message.Substring(2).Trim() : message);
-			yield break;
-		}
-		GameManager.LoginRefresh();
-		HeaderMenu.ShowMessageOK("You sold " + ShadowEraCard.GetCardName(card) + " for " + price + " gold.");
-		selected = 0;
-		if (--counts[card] == 0) {
-			owned.Remove(card);
-			counts.Remove(card);
-		}
-		DrawCards();
+		return BuyManager.Deal("merchant=sell\ncard=" + card, delegate {
+			HeaderMenu.ShowMessageOK("You sold " + ShadowEraCard.GetCardName(card) + " for " + price + " gold.");
+			selected = 0;
+			if (--counts[card] == 0) {
+				owned.Remove(card);
+				counts.Remove(card);
+			}
+			DrawCards();
+		});
 	}
 
 	public void OnMouseUp(GameObject card) {

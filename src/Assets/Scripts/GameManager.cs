@@ -398,7 +398,7 @@ public class GameManager : MonoBehaviour
 	}
 
 	// The text of a KO reply.
-	static string Reason(string reply)
+	public static string Reason(string reply)
 	{
 		string reason = reply.StartsWith("KO") ? reply.Substring(2).Trim() : reply;
 		return reason == string.Empty ? "The server refused the request." : reason;
@@ -493,12 +493,7 @@ public class GameManager : MonoBehaviour
 		deckID = Int(Line(lines, 11));
 		playerDeck = ParseCards(Line(lines, 12));
 		playerLibrary = ParseCards(Line(lines, 13));
-		savedDecks.Clear();
-		for (int i = 14; i < lines.Length; i++) {
-			if (lines[i] != string.Empty) {
-				savedDecks.Add(lines[i]);
-			}
-		}
+		ReadSavedDecks(lines, 14);
 		LeaveLogin();
 	}
 
@@ -676,13 +671,16 @@ public class GameManager : MonoBehaviour
 			savedDecks.Add(JoinCards(GetPlayerDeck()));
 			return;
 		}
-		Post("deck.php", "a=load", ReadSavedDecks, true);
+		Post("deck.php", "a=load", delegate(string[] lines) {
+			ReadSavedDecks(lines, 1);
+		}, true);
 	}
 
-	static void ReadSavedDecks(string[] lines)
+	// The saved decks, one per line from the line first on.
+	static void ReadSavedDecks(string[] lines, int first)
 	{
 		savedDecks.Clear();
-		for (int i = 1; i < lines.Length; i++) {
+		for (int i = first; i < lines.Length; i++) {
 			if (lines[i] != string.Empty) {
 				savedDecks.Add(lines[i]);
 			}
@@ -718,12 +716,7 @@ public class GameManager : MonoBehaviour
 		playerShadowCrystals = Int(Line(lines, 1));
 		playerDeck = deck;
 		deckID = slot;
-		savedDecks.Clear();
-		for (int i = 2; i < lines.Length; i++) {
-			if (lines[i] != string.Empty) {
-				savedDecks.Add(lines[i]);
-			}
-		}
+		ReadSavedDecks(lines, 2);
 		if (callback != null) {
 			callback();
 		}
