@@ -25,7 +25,8 @@ namespace Host
 			{ "WorldMap", new[] { "WorldMap: WorldMap" } },
 			{ "DailyReward", new[] { "DailyReward: DailyReward" } },
 			{ "Gameplay", new[] { "Main Camera: Camera, CameraControl", "Gameplay: Gameplay", "Player Mat 1: Playmat", "Player Mat 2: Playmat",
-				"drawPathAll: iTweenPath", "drawPathEnemy: iTweenPath", "GraveyardDisplay: GraveyardListDisplay, DeckListDisplay", "Stage: GUITexture, Stage" } },
+				"drawPathAll: iTweenPath", "drawPathEnemy: iTweenPath", "GraveyardDisplay: GraveyardListDisplay, DeckListDisplay",
+				"EnemyGraveyardDisplay: GraveyardListDisplay", "Stage: GUITexture, Stage" } },
 			{ "Lobby", new[] { "Lobby: Lobby" } },
 			{ "Merchant", new[] { "Merchant: Merchant" } },
 			{ "DeckBuilder", new[] { "Main Camera: Camera", "DeckBuilder: DeckBuilder" } },
@@ -153,6 +154,8 @@ namespace Host
 				path.pathName = go.name;
 				path.nodes.AddRange(new[] { new Vector3(60, 1, -40), new Vector3(30, 20, -50), new Vector3(0, 1, -60) });
 			}
+			if (go.name == "EnemyGraveyardDisplay")
+				go.GetComponent<GraveyardListDisplay>().side = 1;
 			if (go.GetComponent<Playmat>() != null) {
 				Part("GraveyardActivate", go);
 				if (go.name == "Player Mat 2")

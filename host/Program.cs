@@ -7,11 +7,14 @@
 //   type TEXT        type into the first text field; type N TEXT into the N-th (from 0)
 //   click NAME       click the object with that name (OnMouseDown/Up/UpAsButton, NGUI's OnPress/OnClick);
 //                    in a match the cards in play and in hand are listed by name (* marks those that can act)
+//   hover NAME       move the mouse over the object (OnMouseEnter/Over, NGUI's OnHover): a match card's pop-up
+//   key K            press the key (a KeyCode name: Alpha1, Escape...) for the next frame
 //   wait N | wait Ns run N frames, or N simulated seconds
 //   screen           print the screen again
 //   quit             stop (also at the end of the input)
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -76,7 +79,7 @@ namespace Host
 			Console.WriteLine("Game web server stand-in at " + BuildConfig.url + ", real-time server stand-in at 127.0.0.1:"
 				+ jasminePort + (join ? " (another start's)" : " (a second player: --join --port " + port + " --jasmine-port " + jasminePort + ")")
 				+ "; login " + login);
-			Console.WriteLine("Input: a button label, press N, type [N] TEXT, click NAME, wait N[s], screen, quit");
+			Console.WriteLine("Input: a button label, press N, type [N] TEXT, click NAME, hover NAME, key K, wait N[s], screen, quit");
 			try {
 				while (true) {
 					Settle();
@@ -132,6 +135,24 @@ namespace Host
 				go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 				go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 				go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+				break;
+			case "hover":
+				GameObject over = MatchCard(rest) ?? FindCard(rest) ?? GameObject.Find(rest);
+				if (over == null) {
+					Console.WriteLine("No object named " + rest);
+					return;
+				}
+				over.SendMessage("OnMouseEnter", SendMessageOptions.DontRequireReceiver);
+				over.SendMessage("OnMouseOver", SendMessageOptions.DontRequireReceiver);
+				over.SendMessage("OnHover", true, SendMessageOptions.DontRequireReceiver);
+				break;
+			case "key":
+				KeyCode key;
+				if (!Enum.TryParse(rest, out key)) {
+					Console.WriteLine("key K: a KeyCode name, e.g. Alpha1");
+					return;
+				}
+				Input.PressKey(key);
 				break;
 			case "press":
 				if (!int.TryParse(rest, out n)) {
@@ -226,17 +247,32 @@ namespace Host
 						+ ", time " + stats.MatchTime + "; " + stats.AllyCountLabel + " " + stats.AllyCountText + ", " + stats.TotalDmgLabel + " " + stats.TotalDmgText
 						+ "\n      Continue (click Continue)");
 			}
-			// The match's cards in play and in the player's hand, by the object name to click.
-			if (Application.loadedLevelName == "Gameplay" && GameModel.GetHero(0) != null)
-				for (int side = 0; side < 2; side++) {
-					sb.AppendLine("      " + (side == 0 ? "Player" : "Enemy") + ": resources " + GameModel.ResourcesCount(side) + ", deck " + GameModel.DeckCount(side)
-						+ ", graveyard " + GameModel.GraveyardCount(side) + (side == 1 ? ", hand " + GameModel.HandCount(1) : string.Empty));
-					foreach (KeyValuePair<string, ShadowEraCard> c in MatchCards(side))
-						sb.AppendLine("        " + c.Key + " " + c.Value.gameObject.name + ": " + c.Value.GetCardName()
-							+ (c.Key == "hand" ? string.Empty : " " + c.Value.attack + "/" + c.Value.curHealth)
-							+ (GameModel.gameData.highlightedCards.Contains(c.Value) ? " *" : string.Empty)
-							+ (Gameplay.Instance != null && Gameplay.Instance.clickedCard == c.Value ? " (selected)" : string.Empty));
-				}
+			// The match's cards in play, in the player's hand and laid out from a graveyard or deck, by the name to click,
+			// and where the camera is.
+			List<MatchEntry> match = MatchCards();
+			for (int side = 0; match.Count > 0 && side < 2; side++) {
+				sb.AppendLine("      " + (side == 0 ? "Player" : "Enemy") + ": resources " + GameModel.ResourcesCount(side) + ", deck " + GameModel.DeckCount(side)
+					+ ", graveyard " + GameModel.GraveyardCount(side) + (side == 1 ? ", hand " + GameModel.HandCount(1) : string.Empty));
+				foreach (MatchEntry c in match.FindAll(delegate(MatchEntry e) { return e.side == side; }))
+					sb.AppendLine("        " + c.zone + " " + c.name + ": " + c.card.GetCardName()
+						+ (c.zone == "hand" ? string.Empty : " " + c.card.attack + "/" + c.card.curHealth)
+						+ (GameModel.gameData.highlightedCards.Contains(c.card) ? " *" : string.Empty)
+						+ (Gameplay.Instance != null && Gameplay.Instance.clickedCard == c.card ? " (selected)" : string.Empty));
+			}
+			// The card pop-up (Popup, over a match card): the face it puts on its card and the figures it shows.
+			GameObject popup = GameObject.Find("Popup");
+			BasicCard shown = popup != null ? popup.GetComponentInChildren<BasicCard>() : null;
+			if (shown != null && shown.gameObject.activeInHierarchy) {
+				object faces = typeof(DelayedLoadTexture).GetField("textureNames", BindingFlags.NonPublic | BindingFlags.Instance)
+					.GetValue(shown.transform.Find("Card Front").GetComponent<DelayedLoadTexture>());
+				sb.Append("      Pop-up " + string.Join(" ", (List<string>)faces));
+				foreach (string figure in new[] { "attack", "health" })
+					if (shown.transform.Find(figure).gameObject.activeSelf)
+						sb.Append(", " + figure + " " + shown.transform.Find(figure).renderer.material.mainTexture.name);
+				sb.AppendLine();
+			}
+			if (match.Count > 0 && Camera.main != null)
+				sb.AppendLine("      Camera " + CameraControl.curPosition + " at " + Camera.main.transform.position);
 
 			// The song AudioManager plays (clips are blank).
 			GameObject audio = GameObject.Find("AudioManager");
@@ -249,7 +285,7 @@ namespace Host
 		{
 			return EngineLoop.SceneObjects().FindAll(delegate(GameObject go) {
 				BasicCard card = go.GetComponent<BasicCard>();
-				return card != null && go.activeInHierarchy && card.cardNumberAndSet != 0;
+				return card != null && go.activeInHierarchy && card.cardNumberAndSet != 0 && CardPath(go) != "Popup/" + go.name;
 			});
 		}
 
@@ -270,30 +306,50 @@ namespace Host
 			return n >= 1 && n <= found.Count ? found[n - 1] : null;
 		}
 
-		// Hero, allies, items (and for the player the hand) of a side, with their zone.
-		static List<KeyValuePair<string, ShadowEraCard>> MatchCards(int side)
+		class MatchEntry
 		{
-			List<KeyValuePair<string, ShadowEraCard>> cards = new List<KeyValuePair<string, ShadowEraCard>>();
-			cards.Add(new KeyValuePair<string, ShadowEraCard>("hero", GameModel.GetHero(side)));
-			for (int i = 0; i < GameModel.AlliesCount(side); i++)
-				cards.Add(new KeyValuePair<string, ShadowEraCard>("ally", GameModel.GetAlly(side, i)));
-			for (int i = 0; i < GameModel.ItemsCount(side); i++)
-				cards.Add(new KeyValuePair<string, ShadowEraCard>("item", GameModel.GetItem(side, i)));
-			for (int i = 0; side == 0 && i < GameModel.HandCount(0); i++)
-				cards.Add(new KeyValuePair<string, ShadowEraCard>("hand", GameModel.GetHand(0, i)));
-			cards.RemoveAll(delegate(KeyValuePair<string, ShadowEraCard> c) { return c.Value == null || c.Value.gameObject == null; });
+			public int side;
+			public string zone, name;
+			public ShadowEraCard card;
+		}
+
+		// Of each side the hero, allies, items, the player's hand, and the cards a graveyard or deck display lays out, with
+		// their zone and the name to click them by: the object's name, "#N" for the N-th of that name (an ally and its copy).
+		static List<MatchEntry> MatchCards()
+		{
+			List<MatchEntry> cards = new List<MatchEntry>();
+			Dictionary<string, int> seen = new Dictionary<string, int>();
+			for (int side = 0; Application.loadedLevelName == "Gameplay" && GameModel.GetHero(0) != null && side < 2; side++) {
+				List<KeyValuePair<string, ShadowEraCard>> zones = new List<KeyValuePair<string, ShadowEraCard>>();
+				zones.Add(new KeyValuePair<string, ShadowEraCard>("hero", GameModel.GetHero(side)));
+				for (int i = 0; i < GameModel.AlliesCount(side); i++)
+					zones.Add(new KeyValuePair<string, ShadowEraCard>("ally", GameModel.GetAlly(side, i)));
+				for (int i = 0; i < GameModel.ItemsCount(side); i++)
+					zones.Add(new KeyValuePair<string, ShadowEraCard>("item", GameModel.GetItem(side, i)));
+				for (int i = 0; side == 0 && i < GameModel.HandCount(0); i++)
+					zones.Add(new KeyValuePair<string, ShadowEraCard>("hand", GameModel.GetHand(0, i)));
+				foreach (ShadowEraCard c in GraveyardListDisplay.isShowingGraveYard ? GraveyardListDisplay.displayCard : new List<ShadowEraCard>())
+					if (c.ownerSide == side)
+						zones.Add(new KeyValuePair<string, ShadowEraCard>("graveyard shown", c));
+				foreach (ShadowEraCard c in DeckListDisplay.isShowingDeck ? DeckListDisplay.displayCard : new List<ShadowEraCard>())
+					if (c.ownerSide == side)
+						zones.Add(new KeyValuePair<string, ShadowEraCard>("deck shown", c));
+				foreach (KeyValuePair<string, ShadowEraCard> z in zones) {
+					if (z.Value == null || z.Value.gameObject == null)
+						continue;
+					string name = z.Value.gameObject.name;
+					seen[name] = seen.ContainsKey(name) ? seen[name] + 1 : 1;
+					cards.Add(new MatchEntry { side = side, zone = z.Key, name = name + (seen[name] > 1 ? " #" + seen[name] : string.Empty), card = z.Value });
+				}
+			}
 			return cards;
 		}
 
-		// A listed match card with that object name (copies of a card share it: a marked one first), or null.
+		// The listed match card of that name, or null.
 		static GameObject MatchCard(string name)
 		{
-			GameObject found = null;
-			for (int side = 0; Application.loadedLevelName == "Gameplay" && GameModel.GetHero(0) != null && side < 2; side++)
-				foreach (KeyValuePair<string, ShadowEraCard> c in MatchCards(side))
-					if (c.Value.gameObject.name == name && (found == null || GameModel.gameData.highlightedCards.Contains(c.Value)))
-						found = c.Value.gameObject;
-			return found;
+			MatchEntry found = MatchCards().Find(delegate(MatchEntry e) { return e.name == name; });
+			return found != null ? found.card.gameObject : null;
 		}
 	}
 }

@@ -10,11 +10,13 @@ using Xunit;
 [Collection("engine")]
 public class Issue5_SinglePlayerMatchTest
 {
-	static void Match(Action<GameWebServer> job)
+	static void Match(Action<GameWebServer> job, string deck = null)
 	{
 		using (GameWebServer server = new GameWebServer())
 		using (JasmineServer jasmine = new JasmineServer(0, server.State)) {
 			try {
+				if (deck != null)
+					server.State.Players["demo"].deck = deck;
 				GameStart.Begin("demo", GameStart.FirstScene, server, jasmine);
 				UnityEngine.Random.seed = 1;   // the same deal every run
 				Assert.True(Play(() => GUIRecord.Shows("PLAY"), 600));
@@ -126,5 +128,93 @@ public class Issue5_SinglePlayerMatchTest
 			GameObject.Find("Continue").SendMessage("OnPress", true);
 			Assert.True(Play(() => Application.loadedLevelName == "WorldMap" && GUIRecord.Shows("hero12"), 600));
 		});
+	}
+
+	// After a cast, the player's cards that can still act are highlighted again: an ally already in play
+	// attacks in the same turn.
+	[Fact]
+	public void ThePlayerCastsAnAllyAndAttacksWithAnotherInTheSameTurn()
+	{
+		Match(delegate(GameWebServer server) {
+			for (int i = 0; i < 4; i++) {
+				ShadowEraCard resource = GameModel.GetDeck(0, 0);
+				GameModel.RemoveDeck(resource);
+				GameModel.AddResource(resource);
+			}
+			Assert.True(Play(() => PlayerTurn(GameState.GameStateType.sacrifice) && GUIRecord.Shows("SKIP"), 6000));
+			ShadowEraCard veteran = GameModel.GetDeck(0, 0);
+			for (int i = 0; veteran.cardType != CardTypeEnum.Ally; i++)
+				veteran = GameModel.GetDeck(0, i);
+			GameModel.RemoveDeck(veteran);
+			GameModel.AddAllyWithoutSummoning(veteran);   // an ally from an earlier turn
+			veteran.justSummoned = false;
+			veteran.SetExhausted(false);
+			Assert.True(Play(delegate {
+				if (PlayerTurn(GameState.GameStateType.sacrifice) && GUIRecord.Shows("SKIP"))
+					GUIRecord.Press("SKIP");
+				return PlayerTurn(GameState.GameStateType.action);
+			}, 300));
+			ShadowEraCard ally = GameModel.gameData.highlightedCards.Find(c => GameModel.HandContains(c) && c.cardType == CardTypeEnum.Ally);
+			ClickCard(ally);
+			PressWhenShown("CAST");
+			Assert.True(Play(() => GameModel.AlliesContains(ally) && PlayerTurn(GameState.GameStateType.action)
+				&& GameModel.gameData.highlightedCards.Contains(veteran), 600));
+			ClickCard(veteran);
+			PressWhenShown("ATTACK");
+			Assert.True(Play(() => GameModel.CurGameState() == GameState.GameStateType.target, 300));
+			ShadowEraCard target = GameModel.gameData.highlightedCards[0];
+			int health = target.curHealth;
+			ClickCard(target);
+			PressWhenShown("TARGET");
+			Assert.True(Play(() => target.curHealth < health && PlayerTurn(GameState.GameStateType.action), 600));
+			Assert.True(veteran.isExhausted);
+		});
+	}
+
+	// What a player looks at in a match: the enemy's graveyard laid out, a card's pop-up under the mouse,
+	// the camera moved by a key.
+	[Fact]
+	public void TheEnemysGraveyardACardsPopupAndTheCameraKeys()
+	{
+		Match(delegate(GameWebServer server) {
+			Assert.True(Play(() => PlayerTurn(GameState.GameStateType.sacrifice) && GUIRecord.Shows("SKIP"), 6000));
+			ShadowEraCard dead = GameModel.GetDeck(1, 0);
+			GameModel.RemoveDeck(dead);
+			GameModel.AddGraveyard(dead);
+			EngineLoop.Click(GameObject.Find("EnemyGraveyardDisplay"));
+			Assert.True(Play(() => GraveyardListDisplay.isShowingGraveYard && GUIRecord.Shows("CLOSE"), 60));
+			Assert.Equal(new[] { dead }, GraveyardListDisplay.displayCard);
+			GUIRecord.Press("CLOSE");
+			Assert.True(Play(() => !GraveyardListDisplay.isShowingGraveYard, 60));
+
+			EngineLoop.RunFor(1f);
+			GameModel.GetHero(1).gameObject.SendMessage("OnHover", true);
+			Assert.True(GameObject.Find("Popup").GetComponentInChildren<BasicCard>().gameObject.activeSelf);
+
+			Input.PressKey(KeyCode.Alpha4);
+			EngineLoop.Step();
+			Assert.Equal(CameraControl.CameraPosition.Enemy, CameraControl.curPosition);
+		});
+	}
+
+	// Aramia's ability (sf002, DeckItemTutorHero) searches the deck: DeckListDisplay lays out its cards.
+	[Fact]
+	public void AramiasAbilityLaysOutTheDeck()
+	{
+		Match(delegate(GameWebServer server) {
+			Assert.True(Play(delegate {
+				if (PlayerTurn(GameState.GameStateType.sacrifice) && GUIRecord.Shows("SKIP"))
+					GUIRecord.Press("SKIP");
+				return PlayerTurn(GameState.GameStateType.action);
+			}, 6000));
+			ShadowEraCard aramia = GameModel.GetHero(0);
+			aramia.shadowEnergy = 3;
+			GameModel.HighlightCards();
+			ClickCard(aramia);
+			PressWhenShown("ABILITY");
+			Assert.True(Play(() => DeckListDisplay.isShowingDeck, 60));
+			Assert.Equal(4, DeckListDisplay.displayCard.Count);
+			Assert.All(DeckListDisplay.displayCard, c => Assert.False(GameModel.DeckContains(c)));
+		}, "20002," + string.Join(",", GameServerState.StarterDeck(1).GetRange(1, 30)));
 	}
 }

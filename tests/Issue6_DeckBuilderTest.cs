@@ -115,6 +115,21 @@ public class Issue6_DeckBuilderTest
 			Assert.Contains(56, enemy);
 			Assert.Single(enemy.FindAll(c => c == 41));
 			Assert.True(EngineLoop.RunUntil(() => state.Players["demo"].aiDeck == string.Join(",", enemy), 300));
+
+			// Its end (quest 999, no bounty): the AI's hero at 1 health with an empty deck loses at its next draw.
+			Assert.True(EngineLoop.RunUntil(() => GameModel.GetHero(1) != null && GameModel.CurGameState() == GameState.GameStateType.sacrifice, 3000));
+			GameModel.GetHero(1).SetHealth(1);
+			while (GameModel.DeckCount(1) > 0)
+				GameModel.RemoveDeck(GameModel.GetDeck(1, 0));
+			Assert.True(EngineLoop.RunUntil(delegate {
+				foreach (string label in new[] { "OK", "SKIP", "END TURN" })
+					if (GUIRecord.Shows(label) && GameModel.CurSide() == 0)
+						GUIRecord.Press(label);
+				return Application.loadedLevelName == "Victory";
+			}, 20000));
+			StatsAnimator stats = GameObject.Find("EndGame").GetComponent<StatsAnimator>();
+			Assert.True(EngineLoop.RunUntil(() => stats.IsReady, 600));
+			Assert.Equal("+ 0", stats.GoldEarned);
 		});
 	}
 

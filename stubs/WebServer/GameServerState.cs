@@ -247,6 +247,8 @@ namespace ServerStandIns
 			}
 			if (a == "end_quest") {
 				QuestRecord q = Quests.Find(delegate(QuestRecord x) { return x.id == Int(f, "quest_id"); });
+				if (q == null && Int(f, "quest_id") == 999)
+					q = new QuestRecord { id = 999 };   // the deck builder's Custom AI match: a quest with no bounty
 				if (q == null)
 					return "KO Unknown quest.";
 				string result = Str(f, "result");

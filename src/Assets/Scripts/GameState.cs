@@ -125,6 +125,10 @@ public class GameState
             if (gameState == GameStateType.action || gameState == GameStateType.target)
             {
                 gameState = newState;
+                if (turn == 0)
+                {
+                    GameModel.HighlightCards();
+                }
             }
             else if (gameState == GameStateType.sacrifice)
             {

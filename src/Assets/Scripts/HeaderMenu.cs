@@ -28,7 +28,7 @@ public class HeaderMenu : MonoBehaviour
 		"Allies fight for you. They can attack the turn after they arrive.",
 		"Tap ATTACK, then choose a target for this ally.",
 		"This ally has an ability: use it by paying its cost.",
-		"Sacrifice a card from your hand to gain a resource and draw two cards, or skip.",
+		"Sacrifice a card from your hand to gain a resource, or skip.",
 		"More resources let you play stronger cards.",
 		"You have plenty of resources: you can skip the sacrifice this turn.",
 		"Drag an ally onto an enemy to attack it.",
