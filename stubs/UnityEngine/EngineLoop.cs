@@ -1,8 +1,9 @@
 // Stand-in for the Unity engine: the frame loop (EngineLoop, stand-in only) and Time.
 // EngineLoop keeps the scene's objects and behaviours and runs one frame per Step():
 // Start (once; an IEnumerator Start runs as a coroutine), FixedUpdate, Update, coroutines,
-// LateUpdate, OnGUI (recorded by GUIRecord), end-of-frame coroutines, then any level load
-// asked for. Time is simulated: each Step advances Time.time by FrameTime * Time.timeScale.
+// LateUpdate, OnGUI (recorded by GUIRecord), end-of-frame coroutines, the objects given to
+// Destroy during the frame (or between frames), then any level load asked for. Time is
+// simulated: each Step advances Time.time by FrameTime * Time.timeScale.
 // Messages are found by reflection, private or public, in the class or its bases.
 using System;
 using System.Collections;
@@ -26,6 +27,7 @@ namespace UnityEngine
 		static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static List<Coroutine> coroutines = new List<Coroutine>();
 		static List<KeyValuePair<Object, float>> laterDestroys = new List<KeyValuePair<Object, float>>();
+		static List<Object> frameDestroys = new List<Object>();
 		static Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
 		static bool inFrame, endPhase;
 		static string pendingLevel;
@@ -79,6 +81,21 @@ namespace UnityEngine
 		internal static void DestroyLater(Object obj, float when)
 		{
 			laterDestroys.Add(new KeyValuePair<Object, float>(obj, when));
+		}
+
+		internal static void DestroyAtFrameEnd(Object obj)
+		{
+			frameDestroys.Add(obj);
+		}
+
+		// Destroys what Destroy was given (OnDestroy may give more).
+		static void DestroyPending()
+		{
+			while (frameDestroys.Count > 0) {
+				Object obj = frameDestroys[0];
+				frameDestroys.RemoveAt(0);
+				Object.DestroyImmediate(obj);
+			}
 		}
 
 		// ---- the frame ----
@@ -141,6 +158,7 @@ namespace UnityEngine
 				endPhase = true;
 				RunCoroutines(true);
 				Input.EndFrame();
+				DestroyPending();
 			} finally {
 				inFrame = false;
 				endPhase = false;
@@ -207,6 +225,7 @@ namespace UnityEngine
 			behaviours.Clear();
 			coroutines.Clear();
 			laterDestroys.Clear();
+			frameDestroys.Clear();
 			Errors.Clear();
 			pendingLevel = null;
 			pendingAsync = null;
@@ -240,6 +259,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (Runs(b))
 					Send(b, "OnLevelWasLoaded", 0);
+			DestroyPending();
 		}
 
 		// ---- messages ----

@@ -2,7 +2,8 @@
 // Object carries a name and a "destroyed" mark: a destroyed Object compares equal to null
 // and converts to false, as in Unity. Instantiate clones a GameObject with its children and
 // components (fields copied shallowly, references inside the copied hierarchy remapped);
-// Destroy removes at once (or after a delay on simulated time). Nothing is rendered.
+// Destroy removes at the end of the frame (or after a delay on simulated time), as the engine
+// does; DestroyImmediate at once. Nothing is rendered.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -148,13 +149,13 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			DestroyImmediate(obj);
+			EngineLoop.DestroyAtFrameEnd(obj);
 		}
 
 		public static void Destroy(Object obj, float t)
 		{
 			if (t <= 0f)
-				DestroyImmediate(obj);
+				Destroy(obj);
 			else
 				EngineLoop.DestroyLater(obj, Time.time + t);
 		}
