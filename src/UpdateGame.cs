@@ -242,6 +242,7 @@ public class UpdateGame : MonoBehaviour
 			else 
 			{
 				Debug.Log ("cards update ERROR!!!!");
+				cardBundleLoad = null;	// Update no longer shows the failed download's progress over the message
 				percent = 0f;
 				msgUpdate = "Updating failed. Please try again.";
 			}

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: WWW (real HTTP through System.Net.Http), WWWForm,
-// AssetBundle (blank: Load gives blank assets) and Caching.
+// AssetBundle (downloaded as any answer, blank: Load gives blank assets) and Caching.
 // A WWW runs its request on a task; by default (WWW.Synchronous) the constructor waits for it,
 // so isDone is true at once. `yield return www` in a coroutine waits until isDone.
 // WWW.Allow filters the addresses a request may reach (default: this machine only).
@@ -149,18 +149,14 @@ namespace UnityEngine
 			disposed = true;
 		}
 
-		// An asset bundle "from the cache": nothing is fetched; a blank bundle, at once.
+		// An asset bundle downloaded as any WWW (its progress and error; a blank bundle), the
+		// version noted in Caching once it came.
 		public static WWW LoadFromCacheOrDownload(string url, int version)
 		{
-			WWW w = new WWW(url, (byte[])null, null, true);
-			Caching.versions[url] = version;
+			WWW w = new WWW(url);
+			if (w.error == null)
+				Caching.versions[url] = version;
 			return w;
-		}
-
-		WWW(string url, byte[] postData, Dictionary<string, string> headers, bool cached)
-		{
-			this.url = url;
-			task = Task.CompletedTask;
 		}
 
 		public static string EscapeURL(string s)
