@@ -22,7 +22,7 @@ namespace Host
 			{ "Login", new string[0] },
 			{ "ChooseHero", new[] { "ChooseHero: ChooseHero" } },
 			{ "UpdateGame", new[] { "UpdateGame: UpdateGame", "ProgressBar: GUIProgressBar" } },
-			{ "WorldMap", new[] { "WorldMap: WorldMap" } },
+			{ "WorldMap", new[] { "WorldMap: WorldMap", "Directional light: Light", "WorldEnvirontment: WorldEnvirontment" } },
 			{ "DailyReward", new[] { "DailyReward: DailyReward" } },
 			{ "Gameplay", new[] { "Main Camera: Camera, CameraControl", "Gameplay: Gameplay", "Player Mat 1: Playmat", "Player Mat 2: Playmat",
 				"drawPathAll: iTweenPath", "drawPathEnemy: iTweenPath", "GraveyardDisplay: GraveyardListDisplay, DeckListDisplay", "Stage: GUITexture, Stage" } },
@@ -169,8 +169,9 @@ namespace Host
 			return child;
 		}
 
-		// Length of the texture arrays a scene would fill (hero icons, environments...).
-		const int BlankArrayLength = 24;
+		// Length of the texture arrays a scene would fill (hero icons, environments...): the deck
+		// builder's LOAD reads hero icons 1 to 32.
+		const int BlankArrayLength = 33;
 
 		// Blank textures (and texture arrays), skins, engine components (audio sources, cameras...) on
 		// child objects, and child objects (quads, with the script of the field's name if there is
@@ -225,15 +226,21 @@ namespace Host
 			if (path == "BasicCard" || path == "DeckCard")
 				go.AddComponent<BasicCard>();
 			if (path == "card") {
-				// A card of the match: its script, dragging, and the highlight particles.
+				// A card of the match: its script and the highlight particles (the game adds the dragging).
 				go.AddComponent<CardObject>();
-				go.AddComponent<UIDragCard>();
 				Part("energyFragments", Part("particles", go)).AddComponent<ParticleSystem>();
 				GameObject outline = Part("outline", go);
 				CardOutline colours = outline.AddComponent<CardOutline>();
 				for (int i = 0; i < colours.outlines.Length; i++)
 					colours.outlines[i] = new Material();
 				outline.AddComponent<CardHighlight>();
+			}
+			if (path.StartsWith("attacks/")) {
+				// A one-shot attack effect: emits, then removes itself.
+				go.AddComponent<ParticleEmitter>();
+				EmitAndDestroy timer = go.AddComponent<EmitAndDestroy>();
+				timer.timeToEmit = 1f;
+				timer.timeUntilDestroy = 2f;
 			}
 			if (path == "Activated")
 				FillFields(go.AddComponent<ActivatedScript>());   // the cast card's circle: its two waves

@@ -8,7 +8,7 @@
 //   click NAME       click the object with that name (OnMouseDown/Up/UpAsButton, NGUI's OnPress/OnClick);
 //                    in a match the cards in play and in hand are listed by name (* marks those that can act)
 //   wait N | wait Ns run N frames, or N simulated seconds
-//   screen           print the screen again
+//   screen           print the screen again, and the objects made from prefabs
 //   quit             stop (also at the end of the input)
 using System;
 using System.Collections.Generic;
@@ -142,6 +142,7 @@ namespace Host
 				break;
 			case "screen":
 				Show(true);
+				Console.WriteLine("      From prefabs: " + Clones());
 				return;
 			default:
 				string label = line == "\"\"" ? string.Empty : line;
@@ -243,6 +244,20 @@ namespace Host
 			if (audio != null && audio.GetComponent<AudioManager>().curState == AudioManager.PlayState.playing)
 				sb.AppendLine("      Music \"" + audio.GetComponent<AudioManager>().playing + "\"");
 			return sb.ToString();
+		}
+
+		// The live objects made from prefabs under their prefab's name (effects, birds, clouds), with their count.
+		static string Clones()
+		{
+			List<string> names = new List<string>();
+			Dictionary<string, int> count = new Dictionary<string, int>();
+			foreach (GameObject go in EngineLoop.SceneObjects())
+				if (go.name.EndsWith("(Clone)") && go.activeInHierarchy) {
+					if (!count.ContainsKey(go.name))
+						names.Add(go.name);
+					count[go.name] = count.ContainsKey(go.name) ? count[go.name] + 1 : 1;
+				}
+			return string.Join(", ", names.ConvertAll(delegate(string n) { return n + (count[n] > 1 ? " x" + count[n] : string.Empty); }));
 		}
 
 		static List<GameObject> Cards()
