@@ -117,6 +117,7 @@ public class Issue9_MerchantTest
 			Press("auction");
 			Assert.True(EngineLoop.RunUntil(() => GUIRecord.Shows("No open orders."), 300));
 			Click("Card 22");
+			Assert.True(EngineLoop.RunUntil(() => GUIRecord.Shows("Dirk Saber (you have 2)"), 60));   // two in the library (the deck's are among them)
 			GUIRecord.Type(1, "50");
 			Press("SELL ORDER");
 			Press("OK");
@@ -131,6 +132,86 @@ public class Issue9_MerchantTest
 			Press(GUIRecord.Last.Find(e => e.text.StartsWith("#1 ")).text);
 			Press("WITHDRAW ORDER");
 			Assert.True(EngineLoop.RunUntil(() => GUIRecord.Shows("No open orders."), 300));
+		});
+	}
+
+	// Sleeves bought are the card 510000+N of their image backN, named as such when revealed and offered to the deck.
+	[Fact]
+	public void BoughtSleevesAreACardTheDeckBuilderPutsInTheDeck()
+	{
+		Run(1200, delegate(GameWebServer server, PlayerRecord demo) {
+			Press("sleeves");
+			Click("Card 601");
+			Press("BUY - 50   ");
+			Press("REVEAL");
+			Assert.True(EngineLoop.RunUntil(() => GUIRecord.Shows("510001 (Card Sleeves)"), 60));
+			Assert.Contains(510001, demo.library);
+			Press("MENU");
+			Press("Deck Builder");
+			if (EngineLoop.RunUntil(() => GUIRecord.Shows("OK"), 60))
+				GUIRecord.Press("OK");
+			Click("LibraryTransform/Card 510001");
+			Press("ADD");
+			Assert.True(EngineLoop.RunUntil(() => GameObject.Find("DeckTransform/Card 510001") != null, 60));
+		});
+	}
+
+	// Dark Prophecies: one of its alternate art heroes (10201-10220) and 14 of its cards; Shattered Fates likewise (20001-20010, 20011-20200).
+	[Fact]
+	public void EachBoosterHoldsItsOwnSetsHeroAndCards()
+	{
+		Run(1200, delegate(GameWebServer server, PlayerRecord demo) {
+			demo.crystals = 200;   // the test's own call: two boosters
+			Press("packs");
+			// pack, its heroes first..last, its cards first..last
+			foreach (int[] set in new[] { new[] { 502, 10201, 10220, 10001, 10152 }, new[] { 503, 20001, 20010, 20011, 20200 } }) {
+				Click("Card " + set[0]);
+				Press("BUY - 100   ");
+				Assert.True(EngineLoop.RunUntil(() => demo.dp + demo.sf == 1, 300));
+				Click("Card " + set[0]);
+				Press("OPEN");
+				Press("REVEAL");
+				Assert.True(EngineLoop.RunUntil(() => GUIRecord.ShowsPart("(Hero)"), 60));
+				Assert.Single(Merchant.openPackCards, c => c >= set[1] && c <= set[2]);
+				Assert.Equal(14, Merchant.openPackCards.FindAll(c => c >= set[3] && c <= set[4]).Count);
+				foreach (int card in Merchant.openPackCards)   // revealed by name
+					Assert.True(char.IsLetter(ShadowEraCard.GetCardName(card)[0]) && GUIRecord.ShowsPart(ShadowEraCard.GetCardName(card)), card.ToString());
+				Press("DONE");
+			}
+		});
+	}
+
+	[Fact]
+	public void APreBuiltDeckHoldsTwoHeroesAndFortyCards()
+	{
+		Run(1200, delegate(GameWebServer server, PlayerRecord demo) {
+			Press("decks");
+			Click("Card 509");
+			Press("BUY - 100   ");
+			Press("REVEAL");
+			Assert.Equal(2, Merchant.openPackCards.FindAll(c => c <= 20).Count);
+			Assert.Equal(42, Merchant.openPackCards.Count);
+		});
+	}
+
+	// The Lobby's meltdown entry cost: refused with the reason below 200 gold, else paid on joining and shown in the header.
+	[Fact]
+	public void JoiningAMeltdownGameCostsTheEntryFee()
+	{
+		Run(150, delegate(GameWebServer server, PlayerRecord demo) {
+			server.State.Handle("lobby.php", new System.Collections.Generic.Dictionary<string, string> {
+				{ "login", "rival" }, { "a", "create" }, { "type", "meltdown" }, { "deck", "12" } });
+			Press("MENU");
+			Press("Lobby");
+			if (EngineLoop.RunUntil(() => GUIRecord.Shows("OK"), 60))
+				GUIRecord.Press("OK");
+			Press("waiting");
+			Assert.True(EngineLoop.RunUntil(() => GUIRecord.Shows("Entry cost is 200g; you have 150g."), 300));
+			demo.gold = 1200;
+			Press("OK");
+			Press("waiting");
+			Assert.True(EngineLoop.RunUntil(() => Application.loadedLevelName == "MeltdownSelect" && GameManager.GetPlayerMoney() == 1000, 300));
+			Assert.Equal(1000, demo.gold);
 		});
 	}
 

@@ -82,6 +82,8 @@ namespace ServerStandIns
 					if (g != null)
 						return Join(p, g, Str(f, "deck"));
 				}
+				if (a == "create" && Str(f, "type") == "meltdown" && PayMeltdown(p) is string unpaid)
+					return unpaid;
 				g = new LobbyGame();
 				g.id = nextGameId++;
 				g.type = a == "quick" ? "normal" : Str(f, "type") == "meltdown" ? "meltdown" : "normal";
@@ -104,6 +106,8 @@ namespace ServerStandIns
 					return "KO You cannot join your own game.";
 				if (g.pw != Str(f, "pw"))
 					return "KO Wrong password.";
+				if (g.type == "meltdown" && PayMeltdown(p) is string fee)
+					return fee;
 				return Join(p, g, Str(f, "deck"));
 			case "send_deck":
 				if (g.player2 != p)

@@ -1,6 +1,7 @@
 // Stand-in for the game's web server, meltdown pages: iap.php random4packs (the 4 random booster
 // packs a meltdown deck is built from) and lobby.php a=game_mode, in the formats DeckBuilder.cs
 // and DraftMode.cs read. The packs are of the first set whatever mix of sets is asked for.
+// Creating or joining a meltdown game (lobby.php) costs the Lobby's entry fee, MeltdownFee gold.
 using System.Collections.Generic;
 
 namespace ServerStandIns
@@ -17,6 +18,17 @@ namespace ServerStandIns
 				LobbyGame g = Game(Int(f, "game_id"));
 				return Int(f, "game_id") == 0 ? "meltdown" : g == null ? "KO This game no longer exists." : g.type;
 			}
+			return null;
+		}
+
+		public int MeltdownFee = 200;
+
+		// Takes the meltdown entry fee; null when paid, else the refusal.
+		string PayMeltdown(PlayerRecord p)
+		{
+			if (p.gold < MeltdownFee)
+				return "KO Entry cost is " + MeltdownFee + "g; you have " + p.gold + "g.";
+			p.gold -= MeltdownFee;
 			return null;
 		}
 

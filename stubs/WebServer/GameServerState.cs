@@ -43,9 +43,10 @@ namespace ServerStandIns
 		public List<QuestRecord> Quests = new List<QuestRecord>();
 		// news.php: one item a line, "title#text#author#date".
 		public List<string> News = new List<string>();
-		// iap.php packs=db: id → "description;;;image;;;price" (sleeves: image back*, playmats: playmat*).
+		// iap.php packs=db: id → "description;;;image;;;price" (sleeves: image backN, playmats: playmatN; bought,
+		// they are the cards 510000+N and 540000+N, as the game reads sleeves and playmats).
 		public Dictionary<int, string> StoreItems = new Dictionary<int, string> {
-			{ 1, "Crimson card sleeves;;;back_crimson;;;50" },
+			{ 1, "Crimson card sleeves;;;back001;;;50" },
 			{ 2, "Night forest playmat;;;playmat002;;;80" },
 		};
 		// iap.php merchant=list: card → gold price.
@@ -344,12 +345,15 @@ namespace ServerStandIns
 		}
 
 		// iap.php purchase: 501-503 booster packs (free with an unopened pack of that set, else
-		// PackPrice crystals): a hero and 14 cards; 504-513 pre-constructed decks (PackPrice): a
-		// starter deck of that side; 514 the anthology (1000): two decks; 600+id a store item.
+		// PackPrice crystals): a hero and 14 cards of its set, in CardsEnum's numbers (Call of the
+		// Crystals: heroes 1-20, cards 21-60; Dark Prophecies: its alternate art heroes 10201-10220,
+		// cards 10001-10152; Shattered Fates: heroes 20001-20010, cards 20011-20200); 504-513
+		// pre-constructed decks (PackPrice): two heroes and two of each of twenty cards of that side;
+		// 514 the anthology (1000): two decks; 600+id a store item.
 		string Purchase(PlayerRecord p, int pack)
 		{
 			int price = pack == 514 ? 1000 : PackPrice;
-			string item;
+			string item = null;
 			if (pack > 600) {
 				if (!StoreItems.TryGetValue(pack - 600, out item))
 					return "KO Unknown item.";
@@ -373,16 +377,22 @@ namespace ServerStandIns
 			if (pack == 503 && unopened) p.sf--;
 			List<int> cards = new List<int>();
 			if (pack <= 503) {
-				cards.Add(1 + random.Next(20));
+				int set = pack - 501;
+				cards.Add(new int[] { 1, 10201, 20001 }[set] + random.Next(new int[] { 20, 20, 10 }[set]));
 				for (int i = 0; i < 14; i++)
-					cards.Add(21 + random.Next(40));
+					cards.Add(new int[] { 21, 10001, 20011 }[set] + random.Next(new int[] { 40, 152, 190 }[set]));
 			} else if (pack <= 513) {
-				cards = StarterDeck(pack <= 508 ? 1 + (pack - 504) * 2 : 12 + (pack - 509) * 2);
+				int hero = pack <= 508 ? 1 + (pack - 504) * 2 : Math.Min(12 + (pack - 509) * 2, 19);
+				cards.Add(hero);
+				cards.Add(hero + 1);
+				for (int i = 0; i < 40; i++)
+					cards.Add((pack <= 508 ? 21 : 41) + i / 2);
 			} else if (pack == 514) {
 				cards = StarterDeck(6);
 				cards.AddRange(StarterDeck(16));
 			} else {
-				cards.Add(pack);
+				string image = item.Split(new string[] { ";;;" }, StringSplitOptions.None)[1];
+				cards.Add(image.StartsWith("back") ? 510000 + int.Parse(image.Substring(4)) : 540000 + int.Parse(image.Substring(7)));
 			}
 			p.library.AddRange(cards);
 			return Lines("OK", p.gold, p.crystals, p.cotc + "," + p.dp + "," + p.sf, Join(cards));

@@ -113,7 +113,6 @@ public class BaseAuction {
 
 	private static int Owned(int card) {
 		List<int> cards = GameManager.GetPlayerLibrary();
-		cards.AddRange(GameManager.GetPlayerDeck());
 		return cards.FindAll(delegate(int c) { return c == card; }).Count;
 	}
 

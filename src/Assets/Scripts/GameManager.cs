@@ -841,11 +841,11 @@ public class GameManager : MonoBehaviour
 		Post("lobby.php", "a=create\ntype=normal\npw=" + pw + "\ndeck=" + JoinCards(GetPlayerDeck()), EnterGame, true);
 	}
 
-	// lobby.php a=create, type=meltdown, pw, deck, packs "cotc,dp,sf": OK, game id.
+	// lobby.php a=create, type=meltdown, pw, deck, packs "cotc,dp,sf": OK, game id; the entry fee paid, the gold is reloaded.
 	public static void LobbyCreateMeltdownGame(string deck)
 	{
 		Post("lobby.php", "a=create\ntype=meltdown\npw=" + mpw + "\ndeck=" + deck
-			+ "\npacks=" + cotcPacks + "," + dpPacks + "," + sfPacks, EnterGame, true);
+			+ "\npacks=" + cotcPacks + "," + dpPacks + "," + sfPacks, delegate(string[] lines) { LoginRefresh(); EnterGame(lines); }, true);
 	}
 
 	// lobby.php a=quick, deck: joins a waiting game or opens one; OK, game id.
@@ -865,6 +865,7 @@ public class GameManager : MonoBehaviour
 		}
 		Post("lobby.php", "a=join\ngame_id=" + game.id + "\npw=" + pw + "\ndeck=" + JoinCards(GetPlayerDeck()), delegate(string[] lines) {
 			if (type.ToLower() == "meltdown") {
+				LoginRefresh();   // the entry fee paid
 				mid = Int(Line(lines, 1));
 				mpIsObserving = false;
 				deckBuilderType = DeckBuilderTypeEnum.meltdown;

@@ -3361,6 +3361,7 @@ public class ShadowEraCard {
 
     public static string GetCardName(int cardNumberAndSet)
     {
+        if (cardNumberAndSet > 10200 && cardNumberAndSet <= 10220) cardNumberAndSet -= 10200;   // Prophecies' alternate art heroes, as SetCard reads them
         string returnName = ((CardsEnum)cardNumberAndSet).ToString().ToLower();
 
         returnName = returnName.Replace('_', ' ');
