@@ -26,30 +26,15 @@ public class Issue15_ScenesTest
 		}
 	}
 
-	// A quest match, as Issue5_SinglePlayerMatchTest starts it, up to the player's first sacrifice.
+	// A quest match as Issue5_SinglePlayerMatchTest starts it, up to the first sacrifice.
 	static void Match(Action job)
 	{
-		Run(GameStart.FirstScene, delegate {
-			Assert.True(Play(() => GUIRecord.Shows("PLAY"), 600));
-			GUIRecord.Press("PLAY");
-			Assert.True(Play(() => GUIRecord.Shows("hero12"), 600));
-			GUIRecord.PressAt(0);
-			Assert.True(Play(() => GUIRecord.Shows("ACCEPT"), 60));
-			GUIRecord.Press("ACCEPT");
-			Assert.True(Play(() => Application.loadedLevelName == "Gameplay" && GameModel.HandCount(0) > 0
-				&& GameModel.CurGameState() == GameState.GameStateType.sacrifice, 3000));
-			job();
-		});
+		Issue5_SinglePlayerMatchTest.Match(delegate { job(); });
 	}
 
-	// Runs frames until the condition holds, closing the help messages (OK) as a person would.
 	static bool Play(Func<bool> condition, int frames)
 	{
-		return EngineLoop.RunUntil(delegate {
-			if (GUIRecord.Shows("OK") && !GUIRecord.Shows("SKIP") && !GUIRecord.Shows("END TURN"))
-				GUIRecord.Press("OK");
-			return condition();
-		}, frames);
+		return Issue5_SinglePlayerMatchTest.Play(condition, frames);
 	}
 
 	static GameObject Effect()

@@ -10,7 +10,7 @@ using Xunit;
 [Collection("engine")]
 public class Issue5_SinglePlayerMatchTest
 {
-	static void Match(Action<GameWebServer> job, string deck = null)
+	internal static void Match(Action<GameWebServer> job, string deck = null)
 	{
 		using (GameWebServer server = new GameWebServer())
 		using (JasmineServer jasmine = new JasmineServer(0, server.State)) {
@@ -35,7 +35,7 @@ public class Issue5_SinglePlayerMatchTest
 	}
 
 	// Runs frames until the condition holds, closing the help messages (OK) as a person would.
-	static bool Play(Func<bool> condition, int frames)
+	internal static bool Play(Func<bool> condition, int frames)
 	{
 		return EngineLoop.RunUntil(delegate {
 			if (GUIRecord.Shows("OK") && !GUIRecord.Shows("SKIP") && !GUIRecord.Shows("END TURN"))
