@@ -166,6 +166,8 @@ public class Issue6_DeckBuilderTest
 			Assert.Equal("meltdown", game.type);
 			Assert.Equal(30, game.deck1.Count);
 			Assert.Equal(hero, game.deck1[0]);
+			Assert.True(EngineLoop.RunUntil(() => GameManager.GetPlayerMoney() == 1000, 300));   // the 200g entry cost paid
+			Assert.Equal(1000, state.Players["demo"].gold);
 		});
 	}
 
