@@ -126,22 +126,18 @@ namespace Host
 					GUIRecord.Type(rest);
 				break;
 			case "click":
-				GameObject go = MatchCard(rest) ?? FindCard(rest) ?? GameObject.Find(rest);
-				if (go == null) {
-					Console.WriteLine("No object named " + rest);
+				GameObject go = Named(rest);
+				if (go == null)
 					return;
-				}
 				EngineLoop.Click(go);
 				go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 				go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 				go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 				break;
 			case "hover":
-				GameObject over = MatchCard(rest) ?? FindCard(rest) ?? GameObject.Find(rest);
-				if (over == null) {
-					Console.WriteLine("No object named " + rest);
+				GameObject over = Named(rest);
+				if (over == null)
 					return;
-				}
 				over.SendMessage("OnMouseEnter", SendMessageOptions.DontRequireReceiver);
 				over.SendMessage("OnMouseOver", SendMessageOptions.DontRequireReceiver);
 				over.SendMessage("OnHover", true, SendMessageOptions.DontRequireReceiver);
@@ -358,6 +354,15 @@ namespace Host
 				}
 			}
 			return cards;
+		}
+
+		// The object to click or hover: a listed match card, a shown card, or a scene object of that name; null (said) if none.
+		static GameObject Named(string name)
+		{
+			GameObject go = MatchCard(name) ?? FindCard(name) ?? GameObject.Find(name);
+			if (go == null)
+				Console.WriteLine("No object named " + name);
+			return go;
 		}
 
 		// The listed match card of that name, or null.

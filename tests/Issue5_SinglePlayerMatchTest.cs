@@ -56,6 +56,16 @@ public class Issue5_SinglePlayerMatchTest
 		EngineLoop.Click(card.gameObject);
 	}
 
+	// Skips the player's sacrifice (once the turn comes) and waits for the action phase.
+	static void SkipToAction(int frames)
+	{
+		Assert.True(Play(delegate {
+			if (PlayerTurn(GameState.GameStateType.sacrifice) && GUIRecord.Shows("SKIP"))
+				GUIRecord.Press("SKIP");
+			return PlayerTurn(GameState.GameStateType.action);
+		}, frames));
+	}
+
 	static void PressWhenShown(string label)
 	{
 		Assert.True(Play(() => GUIRecord.Shows(label), 300), label + " not shown: " + GUIRecord.Describe());
@@ -149,11 +159,7 @@ public class Issue5_SinglePlayerMatchTest
 			GameModel.AddAllyWithoutSummoning(veteran);   // an ally from an earlier turn
 			veteran.justSummoned = false;
 			veteran.SetExhausted(false);
-			Assert.True(Play(delegate {
-				if (PlayerTurn(GameState.GameStateType.sacrifice) && GUIRecord.Shows("SKIP"))
-					GUIRecord.Press("SKIP");
-				return PlayerTurn(GameState.GameStateType.action);
-			}, 300));
+			SkipToAction(300);
 			ShadowEraCard ally = GameModel.gameData.highlightedCards.Find(c => GameModel.HandContains(c) && c.cardType == CardTypeEnum.Ally);
 			ClickCard(ally);
 			PressWhenShown("CAST");
@@ -202,11 +208,7 @@ public class Issue5_SinglePlayerMatchTest
 	public void AramiasAbilityLaysOutTheDeck()
 	{
 		Match(delegate(GameWebServer server) {
-			Assert.True(Play(delegate {
-				if (PlayerTurn(GameState.GameStateType.sacrifice) && GUIRecord.Shows("SKIP"))
-					GUIRecord.Press("SKIP");
-				return PlayerTurn(GameState.GameStateType.action);
-			}, 6000));
+			SkipToAction(6000);
 			ShadowEraCard aramia = GameModel.GetHero(0);
 			aramia.shadowEnergy = 3;
 			GameModel.HighlightCards();

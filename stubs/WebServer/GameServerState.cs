@@ -101,13 +101,13 @@ namespace ServerStandIns
 			return q;
 		}
 
-		// The hero and two of each of fifteen allies of its side.
-		public static List<int> StarterDeck(int hero)
+		// The hero and two of each of fifteen (or pairs) allies of its side.
+		public static List<int> StarterDeck(int hero, int pairs = 15)
 		{
 			List<int> deck = new List<int>();
 			deck.Add(hero);
 			int first = hero >= 12 ? 41 : 21;
-			for (int i = 0; i < 30; i++)
+			for (int i = 0; i < 2 * pairs; i++)
 				deck.Add(first + i / 2);
 			return deck;
 		}
@@ -385,10 +385,8 @@ namespace ServerStandIns
 					cards.Add(new int[] { 21, 10001, 20011 }[set] + random.Next(new int[] { 40, 152, 190 }[set]));
 			} else if (pack <= 513) {
 				int hero = pack <= 508 ? 1 + (pack - 504) * 2 : Math.Min(12 + (pack - 509) * 2, 19);
-				cards.Add(hero);
-				cards.Add(hero + 1);
-				for (int i = 0; i < 40; i++)
-					cards.Add((pack <= 508 ? 21 : 41) + i / 2);
+				cards = StarterDeck(hero, 20);
+				cards.Insert(1, hero + 1);
 			} else if (pack == 514) {
 				cards = StarterDeck(6);
 				cards.AddRange(StarterDeck(16));
