@@ -40,7 +40,7 @@ public class SteadfastAuraCard : SpecificCard
 	{
 		turnCounter += 1;
 
-		if (turnCounter == 3) //if one turn has passed
+		if (turnCounter == 1) //if one turn has passed
 		{
 			parent.Damage(99);
 		}
