@@ -357,13 +357,19 @@ public class Message : MonoBehaviour
 
     IEnumerator Delete ()
     {
+        List<string> ids = new List<string> ();
         for (int i = messageList.Count - 1; i >= 0; i--)
         {
             if (checkList [i])
             {
-                Instance.StartCoroutine (DeleteMessage (i));
-                yield return 1f;
+                ids.Add (messageList [i] [4]);
             }
+        }
+        foreach (var id in ids)
+        {
+            int index = messageList.FindIndex (m => m [4] == id);
+            if (index >= 0)
+                yield return Instance.StartCoroutine (DeleteMessage (index));
         }
         yield return 0;
     }
