@@ -790,10 +790,15 @@ public class TournamentDraftMode
 			}
 		}
 		
-		while(deck.Count < 30)
+		while(deck.Count < 30 && list1.Count > 0)
 		{
-			int rand1 = Random.Range(0, list1.Count - 1);
-			deck.Add(list1[rand1]);
+			int rand1 = Random.Range(0, list1.Count);
+			int pick = list1[rand1];
+			list1.RemoveAt(rand1);
+			if(CheckCard(pick))
+			{
+				deck.Add(pick);
+			}
 		}
 		
 		string deckString = string.Empty + deck[0];
@@ -837,10 +842,7 @@ public class TournamentDraftMode
 				}else
 				if(state == StateEnum.chooseDeck)
 				{
-					if(deck.Count < 30)
-					{
-						ChooseRandomDeck();
-					}
+					ChooseRandomDeck();
 				}
 			}
 		}
