@@ -132,7 +132,7 @@ public class BasicCard : MonoBehaviour
 
         delayedLoadTextureScript.ResetTextures();
 
-        if (card_front_trans && card.cardFlag != CardFlag.Foil)
+        if (card_front_trans && (card.cardFlag & CardFlag.Foil) != CardFlag.Foil)
         {
             Texture funcTexture = null;
             string card_url;
@@ -194,7 +194,7 @@ public class BasicCard : MonoBehaviour
                 return;
             }
         }
-        if (card.cardFlag == CardFlag.Foil && foilTrans)
+        if ((card.cardFlag & CardFlag.Foil) == CardFlag.Foil && foilTrans)
         {
             foilTrans.gameObject.SetActive(true);
             string card_url;
