@@ -300,6 +300,9 @@ public class CardObject : MonoBehaviour
         if (GameModel.gameData.attacker == cardScript && GameModel.CurGameState() == GameState.GameStateType.target && GameModel.gameData.targetsNeeded > 0 &&
 		    GameModel.game.clickedCard == null )
 		{
+			cardTran = transform;
+			if (dragScript == null)
+				dragScript = gameObject.GetComponent<UIDragCard>();
 			StartTargetingLines();
             return;
 		}
