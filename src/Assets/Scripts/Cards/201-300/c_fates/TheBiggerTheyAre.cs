@@ -14,7 +14,7 @@ public class TheBiggerTheyAre : SpecificCard {
 	}
 
 	public override bool CanCast() {
-		return GameModel.AlliesCount() > 0;
+		return GameModel.AlliesCount() + GameModel.EnemyAlliesCount() > 0;
 	}
 
 	public override void OnCast() {
