@@ -14,7 +14,7 @@ public class TheHarderTheyFall : SpecificCard {
 	}
 	
 	public override bool CanCast() {
-		return GameModel.AlliesCount() > 0;
+		return GameModel.AlliesCount() > 0 || GameModel.EnemyAlliesCount() > 0;
 	}
 
 	public override void OnCast() {
