@@ -20,7 +20,7 @@ public class ArmoredAllyCard : SpecificCard {
         if (!isCombatDamage)
             return 0;
         if (attacker.cardType == CardTypeEnum.Ally || GameModel.GetWeapon(attacker) != null) {
-            return damage - 1;
+            return 1;
         }
         return 0;
     }
