@@ -82,8 +82,8 @@ public class Exaltation : SpecificCard
 		if(targeter.ownerSide == parent.ownerSide)
 			return true;
 		
-		if(cardBeingTargeted.cardType == CardTypeEnum.Ability
-			&& cardBeingTargeted.cardSubType == CardSubTypeEnum.Attachment)
+		if(targeter.cardType == CardTypeEnum.Ability
+			&& targeter.cardSubType == CardSubTypeEnum.Attachment)
 			return false;
 
 		return true;
