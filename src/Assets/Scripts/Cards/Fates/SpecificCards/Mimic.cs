@@ -45,7 +45,7 @@ public class Mimic : SpecificCard
 			if(card.cardNumber == parent.cardNumber && card.cardSet == parent.cardSet)
 				continue;
 			
-			int ownerSide = parent.ownerSide;
+			int ownerSide = card.ownerSide;
 			card.ownerSide = parent.ownerSide;
 			
 			if(card.cardType == CardTypeEnum.Ability && card.CanBeTargetedBy(parent) && card.castCost <= 3 && card.CanCast ())
