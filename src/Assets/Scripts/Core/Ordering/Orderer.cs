@@ -182,6 +182,7 @@ public class Orderer
         }
         else
         {
+            Busy = false;
             HeaderMenu.ShowMessageOK(message, null);
         }
     }
