@@ -114,11 +114,14 @@ public class Drawing
 		if (x0 > x1) { dirCodeX = -1; }
 		if (y0 > y1) { dirCodeY = -1; }
 
+		Color temp = GUI.color;
+		GUI.color = color;
+
 		//no point in creating new texture each frame if theres no need
 		if (lineTex == null)
 		{
 			lineTex = new Texture2D(1, 1);
-			lineTex.SetPixel(lineTex.width, lineTex.height, color);
+			lineTex.SetPixel(lineTex.width, lineTex.height, Color.white);
 			lineTex.Apply();
 		}
 
@@ -137,5 +140,6 @@ public class Drawing
 			GUI.DrawTexture(new Rect(x0, y0, width, width), lineTex);
 			x0 += dirCodeX;
 		}
+		GUI.color = temp;
 	}
 }
