@@ -85,7 +85,7 @@ public class EncryptedData
 
 	public float SetFloat(int id, float val)
 	{
-		hashFloats[id] = val + weakEncryption;
+		hashFloats[id] = BitConverter.ToInt32(BitConverter.GetBytes(val), 0) ^ weakEncryption;
 		return val;
 	}
 
@@ -95,7 +95,7 @@ public class EncryptedData
 		{
 			return 0f;
 		}
-		return (((float)hashFloats[id]) - weakEncryption);
+		return BitConverter.ToSingle(BitConverter.GetBytes(((int)hashFloats[id]) ^ weakEncryption), 0);
 	}
 
 	public int SetInt(int id, int val)
