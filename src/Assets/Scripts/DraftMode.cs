@@ -898,11 +898,19 @@ public class DraftMode : MonoBehaviour {
 	            		deck.Add(heroesNumber[heroIndex]);
 	            		deckString = string.Empty + heroesNumber[heroIndex];
 	            		for(int i = 0; i < heroesNumber.Count; i++) {
-	            			library.Remove(heroesNumber[i]);
+	            			int heroLibIndex = library.IndexOf(heroesNumber[i]);
+	            			if(heroLibIndex >= 0) {
+	            				numCards.RemoveAt(heroLibIndex);
+	            				library.RemoveAt(heroLibIndex);
+	            			}
 	            		}
 	            	}
+	            	type = TypeSearch.all;
 	            	while(deck.Count < 30) {
 	            		int randomIndex = UnityEngine.Random.Range(0, library.Count);
+	            		if(!CheckCard(library[randomIndex])) {
+	            			continue;
+	            		}
 	            		deckString += "," + library[randomIndex];
 	            		AddCardToDeck(library[randomIndex]);
 	            	}
