@@ -1068,7 +1068,7 @@ public class GameManager : MonoBehaviour
 
 	static void ReadTournament(string[] lines)
 	{
-		if (lines.Length < 4) {
+		if (lines.Length < 2) {
 			return;
 		}
 		TournamentInfo info = tournamentInfo;
@@ -1083,12 +1083,12 @@ public class GameManager : MonoBehaviour
 		info.matchPass = Line(f, 8);
 		info.state = Line(f, 5);
 		info.waitList.Clear();
-		foreach (string player in lines[2].Split('#')) {
+		foreach (string player in Line(lines, 2).Split('#')) {
 			if (player != string.Empty) {
 				info.waitList.Add(player);
 			}
 		}
-		info.chatText = WWW.UnEscapeURL(lines[3]);
+		info.chatText = WWW.UnEscapeURL(Line(lines, 3));
 		info.matches = Line(lines, 4);
 		info.ListTournamentGame.Clear();
 		for (int i = 5; i < lines.Length; i++) {
