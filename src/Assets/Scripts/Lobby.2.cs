@@ -331,6 +331,7 @@ public class Lobby : MonoBehaviour {
 					GameManager.sfPacks = 0;
 					if (showTournaments) {
 						choosenGameSize = 0;
+						tourSizeStr = gameSize[0];
 						choosenGameType = 2;
 					} else {
 						choosenGameType = 0;
