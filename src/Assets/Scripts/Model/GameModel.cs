@@ -169,11 +169,6 @@ public class GameModel {
 	}
 
 	public static void AddAlly(ShadowEraCard card) {
-		gameData.alliesSummonedThisTurn++;
-		gameData.lastAllySummonedThisTurn = card;
-		if (card.cardSubType == CardSubTypeEnum.Undead)
-			gameData.undeadAllyWasSummonedThisTurn = true;
-		
 		AddAlly(card, true);
 	}
 	
