@@ -75,6 +75,8 @@ public class CryptspawnTormentor : SpecificCard {
 		if (GameModel.HandCount(s) < 7)
 		{
 			returnToHand = true;
+			lethalDamageHasBeenDealt = false;
+			lethalDamageWasNotAbility = false;
 
 			int o = parent.ownerSide;
 			parent.ownerSide = s;
