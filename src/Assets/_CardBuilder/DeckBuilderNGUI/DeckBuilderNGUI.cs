@@ -1229,7 +1229,7 @@ public class DeckBuilderNGUI : MonoBehaviour {
 	}
 	private void ShowFilter()
 	{
-		if (!hideUnusable)
+		if (!hideUnusable || !originalPos.Contains("TypeSearchCombobox"))
 			return;
 		Vector3 position = (Vector3)originalPos["TypeSearchCombobox"];
 		GameObject.Find("TypeSearchCombobox").transform.localPosition = position;
