@@ -111,10 +111,15 @@ public class GraveyardListDisplay : MonoBehaviour
 		{
 			isSelect = false;
 			isTargeting = true;
+			GraveyardToDisplay(-1);
 			graveyardCard.Clear();
 			cardSide = side;
 
 			Graveyard = GameObject.Find("GraveyardDisplay");
+			for(int i=0; i<GameModel.GraveyardCount(); i++)
+			{
+				graveyardCard.Add(GameModel.GetGraveyard(i));
+			}
 			firstDisplayCard = graveyardCard.Count - 1;
 			GraveyardToDisplay(firstDisplayCard);
 			
