@@ -1,7 +1,7 @@
 public class Doomsayer : SpecificCard {
 	public Doomsayer() {}
 
-	private static bool hadBuff = false;
+	private bool hadBuff = false;
 
 	public override void Init() {
 		parent.cardName = "Doomsayer";
