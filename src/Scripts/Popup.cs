@@ -92,7 +92,10 @@ public class Popup : MonoBehaviour {
 			    && GameModel.CurGameState() != GameState.GameStateType.tie)
 			{
 				RaycastHit hit;
-				Physics.Raycast(ray, out hit);
+				if (!Physics.Raycast(ray, out hit))
+				{
+					return;
+				}
 				
 				float angle = Vector3.Angle(ray.direction, hit.normal);
 				angle -= 90;
