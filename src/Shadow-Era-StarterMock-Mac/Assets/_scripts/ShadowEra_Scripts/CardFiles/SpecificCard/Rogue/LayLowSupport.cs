@@ -49,6 +49,8 @@ public class LayLowSupport : SpecificCard
             return true;
         if (check.ownerSide != parent.ownerSide)
             return true;
+        if (targeter != null && targeter.ownerSide == parent.ownerSide)
+            return true;
         if (GameModel.CheckCanUseHidden( check ) == false)
             return true;
         return false;
