@@ -71,7 +71,7 @@ public class TerAdunCard : SpecificCard
                 target = curTarget;
             else if ((curTarget.cardSubType == CardSubTypeEnum.Armor) && (target.cardSubType != CardSubTypeEnum.Weapon)) 
                 target = curTarget;
-            else if (curTarget.castCost > target.castCost) 
+            else if ((curTarget.castCost > target.castCost) || (target.ownerSide == parent.ownerSide)) 
                 target = curTarget;
         }
         return target;
