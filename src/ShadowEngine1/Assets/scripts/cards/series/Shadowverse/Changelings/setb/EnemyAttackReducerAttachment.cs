@@ -79,7 +79,9 @@ public class EnemyAttackReducerAttachment : SpecificCard
 
     public override float AI_ActionScore ()
     {
-        if(AI_PickBestTarget().attack >= 3) return 100;
+        ShadowEraCard bestTarget = AI_PickBestTarget();
+        if(bestTarget == null) return 0;
+        if(bestTarget.attack >= 3) return 100;
         return 0;
     }
 
