@@ -519,6 +519,7 @@ public class DeckBuilder : MonoBehaviour {
 						clickedLastCard.transform.parent = DeckTransform;
 						clickedLastCard = null;
 						blockedInput = false;
+						EnableDragging();
 						
 						RemoveCardFromDeck(cardNumberAndSet, true, false);
 					}
@@ -530,6 +531,7 @@ public class DeckBuilder : MonoBehaviour {
 							clickedLastCard.transform.parent = LibraryTransform;
 							clickedLastCard = null;
 							blockedInput = false;
+							EnableDragging();
 							AddCardToDeck(cardNumberAndSet);
 						}
 					}
