@@ -19,16 +19,6 @@ public class WizentsShimmercloak : SpecificCard
 		if(GetTargets().Count == 0) //make this ability uncastable if no creatures to target
 			return false;
 		
-		for(int o = 0; o < GameModel.AlliesCount(); o ++){ //Wizent's Shimmercloak doesn't allow other ShimmerCloaks to attach to the same ally
-			ShadowEraCard ally = GameModel.GetAlly(o);
-			for(int i = 0; i < ally.attachedCards.Count; i++) { //check all attached cards to allies
-				ShadowEraCard attachedCard = ally.attachedCards[i];
-		        if(attachedCard.cardNumber == parent.cardNumber && attachedCard.cardSet == parent.cardSet){ //ShimmerCloak's number and set are unique, so we'll use them
-		           return false;
-				}
-			}
-		}
-		
 		return true;
 	}
 	
