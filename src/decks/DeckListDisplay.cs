@@ -63,9 +63,14 @@ public class DeckListDisplay : MonoBehaviour {
 		//show deck
 		if (isSelect) {
 			isSelect = false;
+			DeckToDisplay(-1);
 			deckCard.Clear();
 			cardSide = side;
 			Deck = GameObject.Find("GraveyardDisplay");
+			int deckCount = (side == 0) ? GameModel.DeckCount() : GameModel.EnemyDeckCount();
+			for (int i = 0; i < deckCount; i++) {
+				deckCard.Add((side == 0) ? GameModel.GetDeck(i) : GameModel.GetEnemyDeck(i));
+			}
 			firstDisplayCard = deckCard.Count-1;
 			DeckToDisplay(firstDisplayCard);
 			game.UpdateHand();
