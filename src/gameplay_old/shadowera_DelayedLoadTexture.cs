@@ -11,6 +11,8 @@ public class DelayedLoadTexture : MonoBehaviour {
 	
 	bool loaded = false;
 	
+	List<Texture2D> downloadedTextures = new List<Texture2D>();
+	
 	public void ResetTextures() {
 		textureNames.Clear();
 		objects.Clear();
@@ -58,7 +60,7 @@ public class DelayedLoadTexture : MonoBehaviour {
 				} else if (name.EndsWith("fm")) {
 					tex = ((Texture2D) Resources.Load("cards/se000fm"));
 					obj.transform.renderer.material.SetTexture("_Mask", tex);
-				} else {
+				} else if (name != "back000") {
 					Debug.Log("   Fallback to back000");
 					StartCoroutine(SetTextureFromBundle("back000", obj, isMask));
 				}
@@ -98,13 +100,14 @@ public class DelayedLoadTexture : MonoBehaviour {
 				} else if (name.EndsWith("fm")) {
 					tex = ((Texture2D) Resources.Load("cards/se000fm"));
 					obj.transform.renderer.material.SetTexture("_Mask", tex);
-				} else {
+				} else if (name != "back000") {
 					Debug.Log("   Fallback to back000");
 					StartCoroutine(SetTextureFromBundle("back000", obj, isMask));
 				}
 			} else {
 				tex = www.texture;
 				tex.Compress(true);
+				downloadedTextures.Add(tex);
 				if (!isMask) {
 					obj.transform.renderer.material.mainTexture = tex;
 				} else {
@@ -143,6 +146,10 @@ public class DelayedLoadTexture : MonoBehaviour {
 		for (int i = 0; i < maskObjects.Count; i++) {
 			maskObjects[i].transform.renderer.material.SetTexture("_Mask", null);
 		}
+		foreach (Texture2D t in downloadedTextures) {
+			Destroy(t);
+		}
+		downloadedTextures.Clear();
 		loaded = false;
 	}
 }
