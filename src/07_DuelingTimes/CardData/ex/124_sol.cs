@@ -42,7 +42,7 @@ public class DelayedStrikeCard : SpecificCard
 	{
 		turnCounter += 1;
 
-		if (turnCounter == 2) //if one turn has passed
+		if (turnCounter == 1) //if one turn has passed
 		{
 			parent.Damage(99);
 		}
