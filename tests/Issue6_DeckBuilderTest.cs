@@ -79,6 +79,8 @@ public class Issue6_DeckBuilderTest
 			Assert.True(GUIRecord.Shows("Your deck must contain a minimum of 30 cards."));
 			Press("OK");
 			Move("LibraryTransform/Card 22", "ADD");
+			foreach (Transform card in GameObject.Find("DeckTransform").transform)
+				Assert.True(card.GetComponent<UIDragCard>().enabled, card.name + " can be dragged again");
 			Press("SAVE");
 			Assert.True(EngineLoop.RunUntil(() => GUIRecord.Shows("Choose a save slot for this deck"), 60));
 			GUIRecord.PressAt(ButtonAfter("heroIcons1"));

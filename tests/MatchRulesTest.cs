@@ -1,7 +1,7 @@
 using Xunit;
 
 // The rules a match rests on that no SharpUnit test covers: turn order, drawing from an empty
-// deck, and a hero at 0 health ending the match.
+// deck, a hero at 0 health ending the match, counting summons, and card rules that ran wrong.
 [Collection("engine")]
 public class MatchRulesTest
 {
@@ -44,5 +44,48 @@ public class MatchRulesTest
 		GameModel.GetHero(side).Damage(99);
 		GameModel.Update(5f);
 		Assert.Equal(result, GameModel.CurGameState());
+	}
+
+	[Fact]
+	public void AnAllySummonedOnceCountsOnce()
+	{
+		NewMatch();
+		GameModel.AddAlly(new ShadowEraCard(21, 0));
+		Assert.Equal(1, GameModel.gameData.alliesSummonedThisTurn);
+	}
+
+	[Fact]
+	public void StandFirmIsDestroyedAtTheStartOfItsOwnersNextTurn()
+	{
+		NewMatch();
+		ShadowEraCard standFirm = new ShadowEraCard(126, CardSet.Prophecies, 0);
+		GameModel.AddHand(standFirm);
+		GameModel.Cast(standFirm);
+		GameModel.EndTurn();
+		GameModel.EndTurn();
+		GameModel.Update(1f);
+		Assert.True(GameModel.GraveyardContains(standFirm));
+	}
+
+	[Fact]
+	public void RiderOfEllosArmorTakesOnePointOffAnAllysAttack()
+	{
+		NewMatch();
+		ShadowEraCard rider = new ShadowEraCard(8, CardSet.Prophecies, 0);
+		GameModel.AddAlly(rider);
+		ShadowEraCard attacker = new ShadowEraCard(21, 1);
+		GameModel.AddAlly(attacker);
+		GameModel.Attack(attacker, rider);
+		Assert.Equal(rider.maxHealth - (attacker.attack - 1), rider.curHealth);
+	}
+
+	[Fact]
+	public void MimicsLookIntoTheEnemysGraveyardLeavesItsCardsTheirs()
+	{
+		NewMatch();
+		ShadowEraCard tidalWave = new ShadowEraCard(93, 1);
+		GameModel.AddGraveyard(tidalWave);
+		new ShadowEraCard(127, CardSet.Fates, 0).GetTargets();
+		Assert.Equal(1, tidalWave.ownerSide);
 	}
 }
