@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Xunit;
 
-// The job "cards play by their own rules in a match": each card number finds its own script.
+// Cards play by their own rules in a match: each card number finds its own script.
 [Collection("engine")]
 public class CardScriptsTest
 {

@@ -10,7 +10,7 @@ using Xunit;
 // the world map's birds and clouds, the update screen's download, the deck builder's second
 // LOAD page, the match cards' dragging.
 [Collection("engine")]
-public class Issue15_ScenesTest
+public class ScenesTest
 {
 	static void Run(string scene, Action<GameWebServer> job)
 	{
@@ -26,15 +26,15 @@ public class Issue15_ScenesTest
 		}
 	}
 
-	// A quest match as Issue5_SinglePlayerMatchTest starts it, up to the first sacrifice.
+	// A quest match as SinglePlayerMatchTest starts it, up to the first sacrifice.
 	static void Match(Action job)
 	{
-		Issue5_SinglePlayerMatchTest.Match(delegate { job(); });
+		SinglePlayerMatchTest.Match(delegate { job(); });
 	}
 
 	static bool Play(Func<bool> condition, int frames)
 	{
-		return Issue5_SinglePlayerMatchTest.Play(condition, frames);
+		return SinglePlayerMatchTest.Play(condition, frames);
 	}
 
 	static GameObject Effect()

@@ -7,7 +7,7 @@ using Xunit;
 // Tournaments (Tournament.cs, TournamentDraftmode.cs, tournament.php): demo's client goes through
 // the Lobby; the other players post to the server stand-in's pages as their clients would.
 [Collection("engine")]
-public class Issue8_TournamentTest
+public class TournamentTest
 {
 	static void Run(System.Action<GameWebServer> job)
 	{

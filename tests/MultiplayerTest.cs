@@ -14,7 +14,7 @@ using Xunit;
 // ("demo") runs the game's own code; the other players speak the servers' protocol as their
 // clients would (GameManager.SFSClient's lines, lobby.php's fields).
 [Collection("engine")]
-public class Issue7_MultiplayerTest
+public class MultiplayerTest
 {
 	// Another client, as the real-time server sees it.
 	class Remote : IDisposable

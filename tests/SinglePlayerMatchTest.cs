@@ -8,7 +8,7 @@ using Xunit;
 // player's side by button presses and card clicks, the AI's on its own, the end screen with the
 // server's rewards, back to the world map.
 [Collection("engine")]
-public class Issue5_SinglePlayerMatchTest
+public class SinglePlayerMatchTest
 {
 	internal static void Match(Action<GameWebServer> job, string deck = null)
 	{

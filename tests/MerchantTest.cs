@@ -6,7 +6,7 @@ using Xunit;
 // The Merchant's jobs, driven through its screens like a person: boosters, selling and buying
 // cards, the auction house, and crystals for real money (which the billing stand-in leaves unpaid).
 [Collection("engine")]
-public class Issue9_MerchantTest
+public class MerchantTest
 {
 	// demo (1200 gold, 100 crystals, one unopened Call of the Crystals pack) logs in, plays on to
 	// the world map (the update screen loads the card bundles) and opens the Merchant from the menu.

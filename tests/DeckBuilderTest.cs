@@ -7,7 +7,7 @@ using Xunit;
 // The deck builder (DeckBuilder, scene DeckBuilder) in its three modes, driven like a person:
 // card objects clicked, then its ADD / REMOVE / SAVE / LOAD / PLAY / START buttons.
 [Collection("engine")]
-public class Issue6_DeckBuilderTest
+public class DeckBuilderTest
 {
 	static void Run(System.Action<GameServerState> job)
 	{

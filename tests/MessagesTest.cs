@@ -7,7 +7,7 @@ using Xunit;
 // Messages (Message.cs through message.php) and the music setting (HeaderMenu, AudioManager),
 // reached from the world map through the header menu, as a player would.
 [Collection("engine")]
-public class Issue10_MessagesTest
+public class MessagesTest
 {
 	static void As(string login, GameWebServer server, JasmineServer jasmine, Action job)
 	{
