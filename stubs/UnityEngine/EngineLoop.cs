@@ -74,8 +74,7 @@ namespace UnityEngine
 		// A blank prefab (asset) to which components can be added without Awake being called.
 		public static GameObject NewPrefab(string name)
 		{
-			GameObject go = new GameObject(name);
-			return MakeAsset(go);
+			return MakeAsset(new GameObject(name));
 		}
 
 		internal static void DestroyLater(Object obj, float when)

@@ -90,7 +90,7 @@ namespace ServerStandIns
 				g.pw = Str(f, "pw");
 				g.player1 = p;
 				g.deck1 = Shuffled(Str(f, "deck"));
-				g.created = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss");
+				g.created = DateTime.UtcNow.ToString(DateFormat);
 				Games.Add(g);
 				return Lines("OK", g.id);
 			}
@@ -267,7 +267,7 @@ namespace ServerStandIns
 				m.owner = to.name;
 				m.subject = Str(f, "subject");
 				m.content = Uri.UnescapeDataString(Str(f, "content").Replace('+', ' '));
-				m.date = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss");
+				m.date = DateTime.UtcNow.ToString(DateFormat);
 				Mail.Add(m);
 				CountUnread(to);
 				return "OK";

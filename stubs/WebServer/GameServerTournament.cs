@@ -69,7 +69,7 @@ namespace ServerStandIns
 				nt.pw = Str(f, "pw");
 				nt.fee = TourFee(type);
 				nt.matchPass = "tour" + nt.id;
-				nt.created = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss");
+				nt.created = DateTime.UtcNow.ToString(DateFormat);
 				string refused = TourJoin(p, nt, Str(f, "deck"));
 				if (refused != null)
 					return refused;
@@ -232,7 +232,7 @@ namespace ServerStandIns
 				g.game.pw = t.matchPass;
 				g.game.player1 = p;
 				g.game.deck1 = Shuffled(deck);
-				g.game.created = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss");
+				g.game.created = DateTime.UtcNow.ToString(DateFormat);
 				Games.Add(g.game);
 			} else if (g.game.player1 != p) {
 				Join(p, g.game, deck);
