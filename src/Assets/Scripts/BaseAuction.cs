@@ -112,34 +112,33 @@ public class BaseAuction {
 	}
 
 	private static int Owned(int card) {
-		List<int> cards = GameManager.GetPlayerLibrary();
-		return cards.FindAll(delegate(int c) { return c == card; }).Count;
+		return GameManager.GetPlayerLibrary().FindAll(delegate(int c) { return c == card; }).Count;
 	}
 
 	// Reads the order form; false (and the player is told) when a field is not a positive number.
-	private bool ReadForm(out int q, out int p, out decimal d) {
-		bool ok = int.TryParse(qty, out q) & int.TryParse(price, out p) & decimal.TryParse(days, out d);
-		if (ok && q > 0 && p > 0 && d > 0) return true;
+	private bool ReadForm(out int quantity, out int unitPrice, out decimal expireDays) {
+		bool ok = int.TryParse(qty, out quantity) & int.TryParse(price, out unitPrice) & decimal.TryParse(days, out expireDays);
+		if (ok && quantity > 0 && unitPrice > 0 && expireDays > 0) return true;
 		HeaderMenu.ShowMessageOK("Enter a quantity, a price in gold and a number of days, all above zero.");
 		return false;
 	}
 
 	private void Place(bool isBuy) {
-		int q, p;
-		decimal d;
-		if (!ReadForm(out q, out p, out d)) return;
-		if (isBuy && GameManager.GetPlayerMoney() < q * p) {
-			HeaderMenu.ShowMessageOK("You need " + (q * p) + " gold to place this order.");
+		int quantity, unitPrice;
+		decimal expireDays;
+		if (!ReadForm(out quantity, out unitPrice, out expireDays)) return;
+		if (isBuy && GameManager.GetPlayerMoney() < quantity * unitPrice) {
+			HeaderMenu.ShowMessageOK("You need " + (quantity * unitPrice) + " gold to place this order.");
 			return;
 		}
-		if (!isBuy && Owned(selected) < q) {
+		if (!isBuy && Owned(selected) < quantity) {
 			HeaderMenu.ShowMessageOK("You have only " + Owned(selected) + " of " + ShadowEraCard.GetCardName(selected) + ".");
 			return;
 		}
 		Orderer order = new Orderer(GameManager.Instance.playerId, GameManager.Instance.playerName, selected.ToString());
-		order.qty = q;
-		order.price = p;
-		order.expire = d;
+		order.qty = quantity;
+		order.price = unitPrice;
+		order.expire = expireDays;
 		order.isBuy = isBuy;
 		order.behaviour = behaviour;
 		order.CallBack = LoadOrders;
@@ -147,12 +146,12 @@ public class BaseAuction {
 	}
 
 	private void Edit() {
-		int q, p;
-		decimal d;
-		if (!ReadForm(out q, out p, out d)) return;
-		editing.qty = q;
-		editing.price = p;
-		editing.expire = d;
+		int quantity, unitPrice;
+		decimal expireDays;
+		if (!ReadForm(out quantity, out unitPrice, out expireDays)) return;
+		editing.qty = quantity;
+		editing.price = unitPrice;
+		editing.expire = expireDays;
 		editing.CallBack = LoadOrders;
 		Run(new EditCommand(editing));
 	}
