@@ -68,25 +68,25 @@ namespace ServerStandIns
 
 		string Lobby(PlayerRecord p, Dictionary<string, string> f)
 		{
-			string a = Str(f, "a");
+			string action = Str(f, "a");
 			LobbyGame g = Game(Int(f, "game_id"));
-			switch (a) {
+			switch (action) {
 			case "list":
 				return LobbyList(p, Str(f, "search"));
 			case "create":
 			case "quick":
 				if (p.name == string.Empty)
 					return "KO Choose a hero first.";
-				if (a == "quick") {
+				if (action == "quick") {
 					g = Games.Find(delegate(LobbyGame x) { return x.state == "waiting" && x.type == "normal" && x.pw == string.Empty && x.player1 != p; });
 					if (g != null)
 						return Join(p, g, Str(f, "deck"));
 				}
-				if (a == "create" && Str(f, "type") == "meltdown" && PayMeltdown(p) is string unpaid)
+				if (action == "create" && Str(f, "type") == "meltdown" && PayMeltdown(p) is string unpaid)
 					return unpaid;
 				g = new LobbyGame();
 				g.id = nextGameId++;
-				g.type = a == "quick" ? "normal" : Str(f, "type") == "meltdown" ? "meltdown" : "normal";
+				g.type = action == "quick" ? "normal" : Str(f, "type") == "meltdown" ? "meltdown" : "normal";
 				g.pw = Str(f, "pw");
 				g.player1 = p;
 				g.deck1 = Shuffled(Str(f, "deck"));
@@ -94,11 +94,11 @@ namespace ServerStandIns
 				Games.Add(g);
 				return Lines("OK", g.id);
 			}
-			if (a == "friends" || a.StartsWith("friend_"))
-				return Friends(p, a, Str(f, "name"));
+			if (action == "friends" || action.StartsWith("friend_"))
+				return Friends(p, action, Str(f, "name"));
 			if (g == null)
 				return "KO This game no longer exists.";
-			switch (a) {
+			switch (action) {
 			case "join":
 				if (g.state != "waiting" || g.player2 != null)
 					return "KO This game has already started.";
@@ -191,9 +191,9 @@ namespace ServerStandIns
 			return Lines("OK", gold, xp, before, p.xp, NextLevelXp(p.level), p.gold, p.level);
 		}
 
-		string Friends(PlayerRecord p, string a, string name)
+		string Friends(PlayerRecord p, string action, string name)
 		{
-			if (a == "friends") {
+			if (action == "friends") {
 				List<object> lines = new List<object>();
 				lines.Add("OK");
 				foreach (KeyValuePair<string, string> fr in p.friends)
@@ -203,7 +203,7 @@ namespace ServerStandIns
 			PlayerRecord other = PlayerNamed(name);
 			if (other == null || other == p)
 				return "KO There is no player named " + name + ".";
-			switch (a) {
+			switch (action) {
 			case "friend_add":
 				if (p.friends.ContainsKey(other.name))
 					return "KO " + other.name + " is already in your list.";

@@ -183,15 +183,15 @@ namespace ServerStandIns
 
 		string Login(PlayerRecord p, Dictionary<string, string> f)
 		{
-			string a = Str(f, "a");
-			if (a == "refresh") {
+			string action = Str(f, "a");
+			if (action == "refresh") {
 				string reply = Lines("OK", p.id, p.name, p.level, p.gold, p.crystals, 1, p.unreadMessages, p.friendRequests,
 					p.dailyRewardDue ? 1 : 0, p.cotc + "," + p.dp + "," + p.sf, p.deckSlot, p.deck, Join(p.library));
 				foreach (string d in p.decks)
 					reply += "\n" + d;
 				return reply;
 			}
-			if (a == "choose_hero") {
+			if (action == "choose_hero") {
 				string name = Str(f, "name").Trim();
 				int hero = Int(f, "hero");
 				if (p.hero != 0)
@@ -229,8 +229,8 @@ namespace ServerStandIns
 
 		string World(PlayerRecord p, Dictionary<string, string> f)
 		{
-			string a = Str(f, "a");
-			if (a == string.Empty) {
+			string action = Str(f, "a");
+			if (action == string.Empty) {
 				List<object> lines = new List<object>();
 				lines.Add("OK");
 				lines.Add(Quests.Count);
@@ -240,13 +240,13 @@ namespace ServerStandIns
 				}
 				return Lines(lines.ToArray());
 			}
-			if (a == "get_ai_deck")
+			if (action == "get_ai_deck")
 				return Lines("OK", p.aiDeck != string.Empty ? p.aiDeck : Join(StarterDeck(12)));
-			if (a == "insert_ai_deck") {
+			if (action == "insert_ai_deck") {
 				p.aiDeck = Str(f, "deck");
 				return "OK";
 			}
-			if (a == "end_quest") {
+			if (action == "end_quest") {
 				QuestRecord q = Quests.Find(delegate(QuestRecord x) { return x.id == Int(f, "quest_id"); });
 				if (q == null && Int(f, "quest_id") == 999)
 					q = new QuestRecord { id = 999 };   // the deck builder's Custom AI match: a quest with no bounty
@@ -272,10 +272,10 @@ namespace ServerStandIns
 
 		string Deck(PlayerRecord p, Dictionary<string, string> f)
 		{
-			string a = Str(f, "a");
-			if (a == "load")
+			string action = Str(f, "a");
+			if (action == "load")
 				return p.decks.Count == 0 ? "OK" : "OK\n" + string.Join("\n", p.decks.ToArray());
-			if (a == "save") {
+			if (action == "save") {
 				int slot = Int(f, "slot");
 				string deck = Str(f, "deck");
 				string hero = deck.Split(',')[0];

@@ -54,8 +54,8 @@ namespace ServerStandIns
 
 		string Tournament(PlayerRecord p, Dictionary<string, string> f)
 		{
-			string a = Str(f, "a");
-			if (a == "create") {
+			string action = Str(f, "a");
+			if (action == "create") {
 				int size = Int(f, "size");
 				string type = Str(f, "type");
 				if (size != 4 && size != 8)
@@ -81,7 +81,7 @@ namespace ServerStandIns
 				return "KO This tournament no longer exists.";
 			TourRefresh(t);
 			int me = t.players.IndexOf(p);
-			switch (a) {
+			switch (action) {
 			case "join":
 				if (Str(f, "observe") == "1")
 					return "OK";
