@@ -774,7 +774,7 @@ public class TournamentDraftMode
 					list.Add(i);
 				}
 			}		
-			int rand1 = Random.Range(0, list.Count - 1);
+			int rand1 = Random.Range(0, list.Count);
 			deck.Add(list[rand1]);
 		}
 		
