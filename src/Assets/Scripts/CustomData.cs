@@ -11,8 +11,8 @@ public class EncryptedData
 	private Hashtable hashFloats = new Hashtable();
 	private Hashtable hashInts = new Hashtable();
 	private Hashtable hashStrings = new Hashtable();
-	private string k1 = string.Empty;
-	private string k2 = string.Empty;
+	private string aesIV = string.Empty;
+	private string aesKey = string.Empty;
 	private float updateTime = 0f;
 
 	private int weakEncryption = 770613;
@@ -27,8 +27,8 @@ public class EncryptedData
 
 	public void Setup()
 	{
-		k1 = RandomString(16);
-		k2 = RandomString(32);
+		aesIV = RandomString(16);
+		aesKey = RandomString(32);
 	}
 
 	private string RandomString(int size)
@@ -55,27 +55,21 @@ public class EncryptedData
 			Hashtable newHashFloats = new Hashtable(hashFloats.Count);
 			foreach (DictionaryEntry entry in hashFloats)
 			{
-				int k = (int)entry.Key;
-				object value = entry.Value;
-				newHashFloats[k] = value;
+				newHashFloats[(int)entry.Key] = entry.Value;
 			}
 			hashFloats = newHashFloats;
 
 			Hashtable newHashInts = new Hashtable(hashInts.Count);
 			foreach (DictionaryEntry entry2 in hashInts)
 			{
-				int num2 = (int)entry2.Key;
-				object obj3 = entry2.Value;
-				newHashInts[num2] = obj3;
+				newHashInts[(int)entry2.Key] = entry2.Value;
 			}
 			hashInts = newHashInts;
 
 			Hashtable newHashStrings = new Hashtable(hashStrings.Count);
 			foreach (DictionaryEntry entry3 in hashStrings)
 			{
-				int key = (int)entry3.Key;
-				string str = entry3.Value.ToString();
-				newHashStrings[key] = str;
+				newHashStrings[(int)entry3.Key] = entry3.Value.ToString();
 			}
 			hashStrings = newHashStrings;
 
@@ -154,7 +148,7 @@ public class EncryptedData
 		{
 			return data;
 		}
-		if (k1 == string.Empty)
+		if (aesIV == string.Empty)
 		{
 			Setup();
 		}
@@ -162,8 +156,8 @@ public class EncryptedData
 		{
 			aes = Rijndael.Create();
 			aes.Padding = PaddingMode.PKCS7;
-			aes.IV = Encoding.ASCII.GetBytes(k1);
-			aes.Key = Encoding.ASCII.GetBytes(k2);
+			aes.IV = Encoding.ASCII.GetBytes(aesIV);
+			aes.Key = Encoding.ASCII.GetBytes(aesKey);
 		}
 		if (aesEncryptor == null)
 		{
@@ -192,7 +186,7 @@ public class EncryptedData
 		{
 			return data;
 		}
-		if (k1 == string.Empty)
+		if (aesIV == string.Empty)
 		{
 			Setup();
 		}
@@ -205,8 +199,8 @@ public class EncryptedData
 		{
 			aes = Rijndael.Create();
 			aes.Padding = PaddingMode.PKCS7;
-			aes.IV = Encoding.ASCII.GetBytes(k1);
-			aes.Key = Encoding.ASCII.GetBytes(k2);
+			aes.IV = Encoding.ASCII.GetBytes(aesIV);
+			aes.Key = Encoding.ASCII.GetBytes(aesKey);
 		}
 		if (aesDecryptor == null)
 		{
