@@ -431,14 +431,14 @@ public class ShadowEraCard {
     private int _curHealth = 0;
     public int curHealth {
         get {
-            int hlth;
+            int health;
             if (data.enabled == false) {
-                hlth = _curHealth;
+                health = _curHealth;
             }
             else {
-                hlth = data.GetInt((int)EVID.curHealth);
+                health = data.GetInt((int)EVID.curHealth);
             }
-            return healthOverrideByShardOrHolyShield( hlth );
+            return healthOverrideByShardOrHolyShield( health );
         }
         set {
             if (data.enabled == false) _curHealth = value;
@@ -448,13 +448,13 @@ public class ShadowEraCard {
 
     public int curHealthNotCapped {
         get {
-            int hlth;
+            int health;
             if (data.enabled == false) {
-                hlth = _curHealth;
+                health = _curHealth;
             } else {
-                hlth = data.GetInt((int)EVID.curHealth);
+                health = data.GetInt((int)EVID.curHealth);
             }
-            return hlth;
+            return health;
         }
         set {
             if (data.enabled == false) _curHealth = value;
@@ -476,11 +476,11 @@ public class ShadowEraCard {
         return isShard && cardScript.CanBeDamagedByShard();
     }
 
-    private int healthOverrideByShardOrHolyShield(int hlth) {
-        if ( ( hlth == 1 ) || ( cardType != CardTypeEnum.Ally ) || !GameModel.AlliesContains(this) ) return hlth;
+    private int healthOverrideByShardOrHolyShield(int health) {
+        if ( ( health == 1 ) || ( cardType != CardTypeEnum.Ally ) || !GameModel.AlliesContains(this) ) return health;
 
-        if ( hlth == 0 ) return isAllyAffectedByHolyShield() ? 1 : 0;
-        return isAffectedByShard() ? 1 : hlth;
+        if ( health == 0 ) return isAllyAffectedByHolyShield() ? 1 : 0;
+        return isAffectedByShard() ? 1 : health;
     }
 
     private int _durability = 0;
@@ -613,11 +613,11 @@ public class ShadowEraCard {
 
                         if (attachedTo != null)
                         {
-                            sTween[] tweenVar2 = attachedTo.gameObject.GetComponents<sTween>();
+                            sTween[] attachedToTweens = attachedTo.gameObject.GetComponents<sTween>();
 
-                            for (int jj = 0; jj < tweenVar2.Length; jj++)
+                            for (int jj = 0; jj < attachedToTweens.Length; jj++)
                             {
-                                if (tweenVar2[jj].curTime < 0.5f)
+                                if (attachedToTweens[jj].curTime < 0.5f)
                                 {
                                     newchild.gameObject.GetComponent<ParticleSystem>().Clear();
                                     newchild.gameObject.SetActive(false);
@@ -748,12 +748,12 @@ public class ShadowEraCard {
         attachedCards.Add( card );
 
         if ( card.gameObject != null ) {
-            GameObject goa = card.gameObject;
-            goa.transform.parent = gameObject.transform;
+            GameObject cardObject = card.gameObject;
+            cardObject.transform.parent = gameObject.transform;
 
-            goa.transform.localScale = new Vector3(1, 1, 1);
-            sTween.moveTo( goa, 0.5f, 0f, 0f, -0.5f * attachedCards.Count, -3.5f * attachedCards.Count );
-            sTween.rotateTo( goa, 0.5f, 0f, 0f, 0f, 0f );
+            cardObject.transform.localScale = new Vector3(1, 1, 1);
+            sTween.moveTo( cardObject, 0.5f, 0f, 0f, -0.5f * attachedCards.Count, -3.5f * attachedCards.Count );
+            sTween.rotateTo( cardObject, 0.5f, 0f, 0f, 0f, 0f );
         }
 
         card.attachedTo = this;
@@ -1124,12 +1124,12 @@ public class ShadowEraCard {
                 cardScriptName = string.Format("sf{0:000}", cardNo);
             }
 
-            System.Type carType = CardScripts.types.ContainsKey( cardScriptName ) ? CardScripts.types[cardScriptName] : System.Type.GetType( cardScriptName );
+            System.Type scriptType = CardScripts.types.ContainsKey( cardScriptName ) ? CardScripts.types[cardScriptName] : System.Type.GetType( cardScriptName );
 
-            if ( carType == null ) {
+            if ( scriptType == null ) {
                 cardScript = new SpecificCard();
             } else {
-                cardScript = (SpecificCard)System.Activator.CreateInstance( carType );
+                cardScript = (SpecificCard)System.Activator.CreateInstance( scriptType );
             }
         }
         cardScript.parent = this;
