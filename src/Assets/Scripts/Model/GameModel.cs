@@ -892,7 +892,7 @@ public class GameModel {
 		score += model.players[0].hand.Count;
 		score -= model.players[1].hand.Count;
 		
-		int sprev = GameModel.CurSide();
+		int savedSide = GameModel.CurSide();
 		GameModel.SetCurSide(0);
 		for (int i=0; i<model.players[0].allies.Count; i++) {
 			ShadowEraCard a = model.players[0].allies[i];
@@ -917,7 +917,7 @@ public class GameModel {
 				score -= a.attack;
 			a.isExhausted = exhausted;
 		}
-		GameModel.SetCurSide(sprev);
+		GameModel.SetCurSide(savedSide);
 		
 		for (int i=0; i<model.players[0].items.Count; i++) {
 			ShadowEraCard a = model.players[0].items[i];
@@ -1880,7 +1880,7 @@ public class GameModel {
 						}
 					}
 					
-					GameObject go2 = (GameObject) (GameObject.Instantiate(Resources.Load(attackName), gameData.attacker.gameObject.transform.position, gameData.attacker.gameObject.transform.rotation));
+					GameObject.Instantiate(Resources.Load(attackName), gameData.attacker.gameObject.transform.position, gameData.attacker.gameObject.transform.rotation);
 					yield return new WaitForSeconds(2.0f);
 					_Attack_Part2();
 					yield return new WaitForSeconds(2.0f);
@@ -2420,7 +2420,7 @@ public class GameModel {
 	public static int GetDamageReduction(ShadowEraCard check, int damage, ShadowEraCard attacker, 
 	                                     bool isCombatDamage, bool isCantBeReduced, AttackTypeEnum damageType) {
 		int d = damage;
-		int newd = damage;
+		int reducedDamage = damage;
 		
 		if (GetHero() != null) {
 			damage -= GetHero().GetDamageReduction(check, damage, attacker, isCombatDamage, damageType);
@@ -2437,9 +2437,9 @@ public class GameModel {
 		
 		for (int i=0; i<AlliesCount(); i++) {
 			ShadowEraCard c = GetAlly(i);
-			newd = damage - c.GetDamageReduction(check, damage, attacker, isCombatDamage, damageType);
-			if ((!isCantBeReduced) || (newd > damage))
-				damage = newd;
+			reducedDamage = damage - c.GetDamageReduction(check, damage, attacker, isCombatDamage, damageType);
+			if ((!isCantBeReduced) || (reducedDamage > damage))
+				damage = reducedDamage;
 			for (int j=0; j<c.attachedCards.Count; j++) {
 				damage -= c.attachedCards[j].GetDamageReduction(check, damage, attacker, isCombatDamage, damageType);
 			}
@@ -2447,16 +2447,16 @@ public class GameModel {
 		
 		for (int i=0; i<ItemsCount(); i++) {
 			ShadowEraCard c = GetItem(i);
-			newd = damage - c.GetDamageReduction(check, damage, attacker, isCombatDamage, damageType);
-			if ((!isCantBeReduced) || (newd > damage) || (c.cardSubType != CardSubTypeEnum.Armor))
-				damage = newd;
+			reducedDamage = damage - c.GetDamageReduction(check, damage, attacker, isCombatDamage, damageType);
+			if ((!isCantBeReduced) || (reducedDamage > damage) || (c.cardSubType != CardSubTypeEnum.Armor))
+				damage = reducedDamage;
 		}
 		
 		for (int i=0; i<EnemyAlliesCount(); i++) {
 			ShadowEraCard c = GetEnemyAlly(i);
-			newd = damage - c.GetDamageReduction(check, damage, attacker, isCombatDamage, damageType);
-			if ((!isCantBeReduced) || (newd > damage))
-				damage = newd;
+			reducedDamage = damage - c.GetDamageReduction(check, damage, attacker, isCombatDamage, damageType);
+			if ((!isCantBeReduced) || (reducedDamage > damage))
+				damage = reducedDamage;
 			for (int j=0; j<c.attachedCards.Count; j++) {
 				damage -= c.attachedCards[j].GetDamageReduction(check, damage, attacker, isCombatDamage, damageType);
 			}
@@ -2464,9 +2464,9 @@ public class GameModel {
 		
 		for (int i=0; i<EnemyItemsCount(); i++) {
 			ShadowEraCard c = GetEnemyItem(i);
-			newd = damage - c.GetDamageReduction(check, damage, attacker, isCombatDamage, damageType);
-			if ((!isCantBeReduced) || (newd > damage) || (c.cardSubType != CardSubTypeEnum.Armor))
-				damage = newd;
+			reducedDamage = damage - c.GetDamageReduction(check, damage, attacker, isCombatDamage, damageType);
+			if ((!isCantBeReduced) || (reducedDamage > damage) || (c.cardSubType != CardSubTypeEnum.Armor))
+				damage = reducedDamage;
 		}
 		return(d - damage);
 	}
