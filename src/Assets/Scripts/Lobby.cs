@@ -10,7 +10,7 @@ public class Lobby : MonoBehaviour {
 	
 	private float refreshCountdown = REFRESH_TIME;
 	private float refreshFriendListCountDown = REFRESH_FRIEND_TIME;
-	private bool	startGameed = false;
+	private bool	gameStarted = false;
 	
 	public Vector2 scrollPosition;
 	
@@ -51,7 +51,7 @@ public class Lobby : MonoBehaviour {
 	public string selectedGameType = "all";
 	
     public IEnumerator Start () {
-		startGameed = false;
+		gameStarted = false;
 		selectedGameType = "all";
 		playerId = GameManager.Instance.playerId;
 		AudioManager am = AudioManager.Instance;
@@ -677,7 +677,7 @@ public class Lobby : MonoBehaviour {
 			}
 			GUILayout.FlexibleSpace();
 			GUILayout.BeginHorizontal();
-			if (startGameed == false){
+			if (gameStarted == false){
 				GUILayout.FlexibleSpace();
 				
 				if ( choosenGameType == 3 ){
@@ -693,7 +693,7 @@ public class Lobby : MonoBehaviour {
 				
 					if (exitCount == 0 && GUILayout.Button("Start Game")) {
 						exitCount += 1;
-						startGameed = true;
+						gameStarted = true;
 					}
 				}
 			}
@@ -757,8 +757,7 @@ public class Lobby : MonoBehaviour {
 			_OkConfirm();
 			showConfirmWaitingBox = false;
 		}
-		Rect b1 = new Rect(0,0, Screen.width,Screen.height);
-		GameManager.buttons.Add(b1);
+		GameManager.buttons.Add(new Rect(0,0, Screen.width,Screen.height));
 		
 		GUILayout.FlexibleSpace();
 		
@@ -766,17 +765,15 @@ public class Lobby : MonoBehaviour {
 			_CancelConfirm();
 			showConfirmWaitingBox = false;
 		}
-		Rect b2 = new Rect(0,0, Screen.width,Screen.height);
 		GUILayout.FlexibleSpace();
 		
-		GameManager.buttons.Add(b2);			
+		GameManager.buttons.Add(new Rect(0,0, Screen.width,Screen.height));			
 		
 		if (GUILayout.Button("Cancel")) {
 			_Cancel();
 			showConfirmWaitingBox = false;
 		}
-		Rect b3 = new Rect(0,0, Screen.width,Screen.height);
-		GameManager.buttons.Add(b3);
+		GameManager.buttons.Add(new Rect(0,0, Screen.width,Screen.height));
 		
 		GUILayout.FlexibleSpace();
 		GUILayout.EndHorizontal();
