@@ -1385,11 +1385,11 @@ public class TournamentDraftMode
 		}
 		if(!blockedInput)
 		{
-			Ray amray = Camera.main.ScreenPointToRay(Input.mousePosition);
+			Ray mouseRay = Camera.main.ScreenPointToRay(Input.mousePosition);
 			Plane hPlane = new Plane(Vector3.up, gameObject.transform.position);
 			float distance;
-			hPlane.Raycast(amray, out distance);
-			Vector3 target = amray.GetPoint(distance);
+			hPlane.Raycast(mouseRay, out distance);
+			Vector3 target = mouseRay.GetPoint(distance);
 			clickOffset = card.transform.position - target;
 			firstPosition = card.transform.position;
 			
@@ -1411,13 +1411,13 @@ public class TournamentDraftMode
 		}
 		
 		Debug.LogError("state == StateEnum.chooseLibrary");
-		Ray amray = Camera.main.ScreenPointToRay(Input.mousePosition);
-		Debug.DrawRay(amray.origin, amray.direction * 150, Color.yellow);
+		Ray mouseRay = Camera.main.ScreenPointToRay(Input.mousePosition);
+		Debug.DrawRay(mouseRay.origin, mouseRay.direction * 150, Color.yellow);
 		
 		Plane hPlane = new Plane(Vector3.up, gameObject.transform.position);
 		float distance;
-		hPlane.Raycast(amray, out distance);
-		Vector3 target = amray.GetPoint(distance);
+		hPlane.Raycast(mouseRay, out distance);
+		Vector3 target = mouseRay.GetPoint(distance);
 		
 		if(!blockedInput)
 		{
