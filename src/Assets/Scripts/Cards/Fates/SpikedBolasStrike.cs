@@ -22,7 +22,7 @@ public class SpikedBolasStrike : SpecificCard
 	}
 
 
-    public override void OnBeforeCardCast(ShadowEraCard dummy, bool dummy2)
+    public override void OnBeforeCardCast(ShadowEraCard card, bool isAbility)
     {
         sideToDamageOnRemoval = parent.attachedTo.ownerSide;
 	}
