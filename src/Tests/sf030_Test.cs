@@ -43,9 +43,9 @@ public class sf030_Test : TestCase
 		GameModel.AddDeck(testCard);
 		ShadowEraCard hero = new ShadowEraCard(1, 0);
 		GameModel.SetHero(hero);
-		ShadowEraCard navillus = new ShadowEraCard(99, CardSet.Prophecies, 0);
-		GameModel.AddHand(navillus);
-		GameModel.Cast(navillus);
+		ShadowEraCard temporalDisturbance = new ShadowEraCard(99, CardSet.Prophecies, 0);
+		GameModel.AddHand(temporalDisturbance);
+		GameModel.Cast(temporalDisturbance);
 		Assert.AreEqual(1, hero.attachedCards.Count);
 		hero.SetShadowEnergy(10);
 		GameModel.EndTurn();

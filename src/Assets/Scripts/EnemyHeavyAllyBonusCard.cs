@@ -23,19 +23,19 @@ public class EnemyHeavyAllyBonusCard_Test : SharpUnit.TestCase {
 		int attack = testCard.attack;
 		int health = testCard.curHealth;
 		
-		ShadowEraCard ghol1 = new ShadowEraCard(23, 1);
-		ShadowEraCard ghol2 = new ShadowEraCard(29, 1);
+		ShadowEraCard sandraTrueblade = new ShadowEraCard(23, 1);
+		ShadowEraCard erikaShadowhunter = new ShadowEraCard(29, 1);
 		ShadowEraCard nightCrawler = new ShadowEraCard(22, 1);
 		
-		GameModel.AddAlly(ghol1);
-		GameModel.AddAlly(ghol2);
+		GameModel.AddAlly(sandraTrueblade);
+		GameModel.AddAlly(erikaShadowhunter);
 		GameModel.AddAlly(nightCrawler);
 		
 		SharpUnit.Assert.AreEqual(attack + 2, testCard.attack);
 		SharpUnit.Assert.AreEqual(health + 2, testCard.curHealth);
 		
-		ghol1.Damage(99);
-		ghol1.Update(5f);
+		sandraTrueblade.Damage(99);
+		sandraTrueblade.Update(5f);
 		
 		SharpUnit.Assert.AreEqual(attack + 1, testCard.attack);
 		SharpUnit.Assert.AreEqual(health + 1, testCard.curHealth);
@@ -122,19 +122,19 @@ public class EnemyHeavyAllyBonusCard_Test : SharpUnit.TestCase {
 		
 		SharpUnit.Assert.AreEqual(1, testCard.attachedCards.Count);
 		
-		ShadowEraCard ghol1 = new ShadowEraCard(23, 1);
-		ShadowEraCard ghol2 = new ShadowEraCard(29, 1);
+		ShadowEraCard sandraTrueblade = new ShadowEraCard(23, 1);
+		ShadowEraCard erikaShadowhunter = new ShadowEraCard(29, 1);
 		ShadowEraCard nightCrawler = new ShadowEraCard(22, 1);
 		
-		GameModel.AddAlly(ghol1);
-		GameModel.AddAlly(ghol2);
+		GameModel.AddAlly(sandraTrueblade);
+		GameModel.AddAlly(erikaShadowhunter);
 		GameModel.AddAlly(nightCrawler);
 		
 		SharpUnit.Assert.AreEqual(attack + 2, testCard.attack);
 		SharpUnit.Assert.AreEqual(health + 2, testCard.curHealth);
 		
-		ghol1.Damage(99);
-		ghol1.Update(5f);
+		sandraTrueblade.Damage(99);
+		sandraTrueblade.Update(5f);
 		
 		SharpUnit.Assert.AreEqual(attack + 1, testCard.attack);
 		SharpUnit.Assert.AreEqual(health + 1, testCard.curHealth);

@@ -25,8 +25,8 @@ public class HeavyStrikeSpellTest : TestCase
       target.maxHealth = 10;
       target.baseHealth = 10;
 
-      ShadowEraCard usrek = new ShadowEraCard(118, CardSet.Prophecies, 1);
-      target.AttachCard(usrek);
+      ShadowEraCard fleshInfusion = new ShadowEraCard(118, CardSet.Prophecies, 1);
+      target.AttachCard(fleshInfusion);
 
       ShadowEraCard attacker = new ShadowEraCard(26, 1);
       GameModel.AddAlly(attacker);

@@ -119,19 +119,19 @@ public class AllyAttackBoostItem_Test : SharpUnit.TestCase
     public void TestCasted()
     {
         ShadowEraCard invoker = new ShadowEraCard(21, 0);
-        ShadowEraCard armorcon = new ShadowEraCard(26, 0);
+        ShadowEraCard puwenBloodhelm = new ShadowEraCard(26, 0);
 
         GameModel.AddAlly(invoker);
-        GameModel.AddAlly(armorcon);
+        GameModel.AddAlly(puwenBloodhelm);
 
         Assert.AreEqual(3, invoker.attack);
-        Assert.AreEqual(2, armorcon.attack);
+        Assert.AreEqual(2, puwenBloodhelm.attack);
 
 
         GameModel.Cast(testCard);
 
         Assert.AreEqual(4, invoker.attack);
-        Assert.AreEqual(3, armorcon.attack);
+        Assert.AreEqual(3, puwenBloodhelm.attack);
 
 
 
@@ -145,7 +145,7 @@ public class AllyAttackBoostItem_Test : SharpUnit.TestCase
         testCard.OnKilled();
 
         Assert.AreEqual(3, invoker.attack);
-        Assert.AreEqual(2, armorcon.attack);
+        Assert.AreEqual(2, puwenBloodhelm.attack);
         Assert.AreEqual(2, extraArmor.attack);
 
     }

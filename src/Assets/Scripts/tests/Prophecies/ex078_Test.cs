@@ -23,8 +23,8 @@ public class ex078_Test : TestCase
     [Test]
     public void TestGetTarget()
     {
-        ShadowEraCard deathSauceror = new ShadowEraCard(63, 0);
-        GameModel.AddGraveyard(deathSauceror);
+        ShadowEraCard warBanner = new ShadowEraCard(63, 0);
+        GameModel.AddGraveyard(warBanner);
         GameModel.AddGraveyard(new ShadowEraCard(21, 0));
         GameModel.AddGraveyard(new ShadowEraCard(64, 0));
         GameModel.AddHand(testCard);
@@ -35,15 +35,15 @@ public class ex078_Test : TestCase
     [Test]
     public void TestGetItemFromGraveyard()
     {
-        ShadowEraCard deathSauceror = new ShadowEraCard(63, 0);
-        GameModel.AddGraveyard(deathSauceror);
+        ShadowEraCard warBanner = new ShadowEraCard(63, 0);
+        GameModel.AddGraveyard(warBanner);
         GameModel.AddHand(testCard);
 
         GameModel.Cast(testCard);
-        testCard.SetTarget(deathSauceror);
+        testCard.SetTarget(warBanner);
         testCard.OnCast();
         GameModel.Update(5f);
-        Assert.True(GameModel.HandContains(deathSauceror));
+        Assert.True(GameModel.HandContains(warBanner));
         Assert.True(GameModel.GraveyardContains(testCard));
     }
 }

@@ -31,9 +31,9 @@ public class se128_Test:TestCase
 		GameModel.AddAlly(new ShadowEraCard(21,0));
 		
 		//Buff first ally before card
-		ShadowEraCard iom2014_3 = new ShadowEraCard(129,0);
-		iom2014_3.SetTarget(GameModel.GetAlly(0));
-		iom2014_3.OnCast();
+		ShadowEraCard lifeInfusion = new ShadowEraCard(129,0);
+		lifeInfusion.SetTarget(GameModel.GetAlly(0));
+		lifeInfusion.OnCast();
 		
 		GameModel.GetAlly(0).Update(2f);
 		
@@ -53,8 +53,8 @@ public class se128_Test:TestCase
 		Assert.AreEqual(1,GameModel.GetAlly(3).curHealth);
 		
 		//Make sure stat is applied to later buffs too
-		iom2014_3.SetTarget(GameModel.GetAlly(1));
-		iom2014_3.OnCast();
+		lifeInfusion.SetTarget(GameModel.GetAlly(1));
+		lifeInfusion.OnCast();
 		GameModel.GetAlly(1).Update(2f);
 		Assert.AreEqual(1,GameModel.GetAlly(1).curHealth);
 	}
@@ -62,70 +62,70 @@ public class se128_Test:TestCase
 	[Test]
 	public void TestShardWithSparks()
 	{
-		ShadowEraCard eot4_124 = new ShadowEraCard(124,0);
-		GameModel.AddAlly(eot4_124);
+		ShadowEraCard spark = new ShadowEraCard(124,0);
+		GameModel.AddAlly(spark);
 		
-		Assert.AreEqual(1,eot4_124.attack);
-		Assert.AreEqual(1,eot4_124.curHealth);
+		Assert.AreEqual(1,spark.attack);
+		Assert.AreEqual(1,spark.curHealth);
 		
-		ShadowEraCard koa2015_31 = new ShadowEraCard(124,0);
-		GameModel.AddAlly(koa2015_31);
+		ShadowEraCard spark2 = new ShadowEraCard(124,0);
+		GameModel.AddAlly(spark2);
 		
-		Assert.AreEqual(2,eot4_124.attack);
-		Assert.AreEqual(2,eot4_124.curHealth);
-		Assert.AreEqual(2,koa2015_31.attack);
-		Assert.AreEqual(2,koa2015_31.curHealth);
+		Assert.AreEqual(2,spark.attack);
+		Assert.AreEqual(2,spark.curHealth);
+		Assert.AreEqual(2,spark2.attack);
+		Assert.AreEqual(2,spark2.curHealth);
 		
 		GameModel.AddHand(testCard);
 		GameModel.Cast(testCard);
 		GameModel.Update(5f);
 		
-		Assert.AreEqual(4,eot4_124.attack);
-		Assert.AreEqual(1,eot4_124.curHealth);
-		Assert.AreEqual(4,koa2015_31.attack);
-		Assert.AreEqual(1,koa2015_31.curHealth);
+		Assert.AreEqual(4,spark.attack);
+		Assert.AreEqual(1,spark.curHealth);
+		Assert.AreEqual(4,spark2.attack);
+		Assert.AreEqual(1,spark2.curHealth);
 		
-		ShadowEraCard eot4_124b = new ShadowEraCard(124,0);
-		GameModel.AddAlly(eot4_124b);
+		ShadowEraCard spark3 = new ShadowEraCard(124,0);
+		GameModel.AddAlly(spark3);
 		
-		Assert.AreEqual(5,eot4_124.attack);
-		Assert.AreEqual(1,eot4_124.curHealth);
-		Assert.AreEqual(5,koa2015_31.attack);
-		Assert.AreEqual(1,koa2015_31.curHealth);
-		Assert.AreEqual(5,eot4_124b.attack);
-		Assert.AreEqual(1,eot4_124b.curHealth);
+		Assert.AreEqual(5,spark.attack);
+		Assert.AreEqual(1,spark.curHealth);
+		Assert.AreEqual(5,spark2.attack);
+		Assert.AreEqual(1,spark2.curHealth);
+		Assert.AreEqual(5,spark3.attack);
+		Assert.AreEqual(1,spark3.curHealth);
 		
-		eot4_124b.Damage(99);
+		spark3.Damage(99);
 		GameModel.Update(2f);
 		
-		Assert.AreEqual(4,eot4_124.attack);
-		Assert.AreEqual(1,eot4_124.curHealth);
-		Assert.AreEqual(4,koa2015_31.attack);
-		Assert.AreEqual(1,koa2015_31.curHealth);
+		Assert.AreEqual(4,spark.attack);
+		Assert.AreEqual(1,spark.curHealth);
+		Assert.AreEqual(4,spark2.attack);
+		Assert.AreEqual(1,spark2.curHealth);
 		
 		testCard.Damage(99);
 		GameModel.Update(5f);
 		
-		Assert.AreEqual(2,eot4_124.attack);
-		Assert.AreEqual(2,eot4_124.curHealth);
-		Assert.AreEqual(2,koa2015_31.attack);
-		Assert.AreEqual(2,koa2015_31.curHealth);
+		Assert.AreEqual(2,spark.attack);
+		Assert.AreEqual(2,spark.curHealth);
+		Assert.AreEqual(2,spark2.attack);
+		Assert.AreEqual(2,spark2.curHealth);
 	}
 	
 	[Test]
 	public void TestWithBadWolf()
 	{
-		ShadowEraCard tkam2016_49 = new ShadowEraCard(49,0);
-		GameModel.AddHand(tkam2016_49);
-		GameModel.Cast(tkam2016_49);
+		ShadowEraCard badWolf = new ShadowEraCard(49,0);
+		GameModel.AddHand(badWolf);
+		GameModel.Cast(badWolf);
 		
 		GameModel.AddHand(testCard);
 		GameModel.Cast(testCard);
 		
-		Assert.AreEqual(1,tkam2016_49.curHealth);
+		Assert.AreEqual(1,badWolf.curHealth);
 		GameModel.EndTurn();
 		GameModel.EndTurn();
-		Assert.AreEqual(1,tkam2016_49.curHealth);
+		Assert.AreEqual(1,badWolf.curHealth);
 	}
 	
 	[Test]
@@ -138,11 +138,11 @@ public class se128_Test:TestCase
 		GameModel.AddAlly(c);
 		Assert.AreEqual(1,c.curHealth);
 		
-		ShadowEraCard tftc_46 = new ShadowEraCard(46,CardSet.Fates,0);
-		GameModel.AddAlly(tftc_46);
-		GameModel.Cast(tftc_46);
-		tftc_46.SetTarget(c);
-		tftc_46.OnUseAbility();
+		ShadowEraCard rampantKrygon = new ShadowEraCard(46,CardSet.Fates,0);
+		GameModel.AddAlly(rampantKrygon);
+		GameModel.Cast(rampantKrygon);
+		rampantKrygon.SetTarget(c);
+		rampantKrygon.OnUseAbility();
 		Assert.True(GameModel.AlliesContains(c));
 		
 		Assert.AreEqual(1,c.curHealth);
@@ -154,16 +154,16 @@ public class se128_Test:TestCase
 		GameModel.AddHand(testCard);
 		GameModel.Cast(testCard);
 		
-		ShadowEraCard iomBonusA = new ShadowEraCard(128,CardSet.Fates,0);
-		GameModel.AddDeck (iomBonusA);
+		ShadowEraCard reactory = new ShadowEraCard(128,CardSet.Fates,0);
+		GameModel.AddDeck (reactory);
 		Assert.AreEqual(1,GameModel.DeckCount());
 		
-		ShadowEraCard iomBonusC = new ShadowEraCard(130,CardSet.Prophecies,0);
-		GameModel.AddHand(iomBonusC);
-		GameModel.Cast(iomBonusC);
+		ShadowEraCard scytheOfFate = new ShadowEraCard(130,CardSet.Prophecies,0);
+		GameModel.AddHand(scytheOfFate);
+		GameModel.Cast(scytheOfFate);
 		
-		GameModel.Cast(iomBonusC);
+		GameModel.Cast(scytheOfFate);
 		Assert.AreEqual(0,GameModel.DeckCount());
-		Assert.True(GameModel.AlliesContains(iomBonusA));
+		Assert.True(GameModel.AlliesContains(reactory));
 	}
 }

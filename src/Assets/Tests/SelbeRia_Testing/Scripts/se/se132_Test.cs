@@ -61,34 +61,34 @@ public class se132_Test:TestCase
 	public void TestWithStolenCard()
 	{
 		//Setup Target
-		ShadowEraCard tkam2016_21 = new ShadowEraCard(21,1);
-		GameModel.AddDeck (tkam2016_21);
+		ShadowEraCard jasmineRosecult = new ShadowEraCard(21,1);
+		GameModel.AddDeck (jasmineRosecult);
 		
 		//Steal Target
 		ShadowEraCard player_p0 = new ShadowEraCard(1,0);
 		GameModel.SetHero(player_p0);
 		ShadowEraCard player_p1 = new ShadowEraCard(1,1);
 		GameModel.SetHero(player_p1);
-		ShadowEraCard ecaj_b4_182 = new ShadowEraCard(182,0);
-		GameModel.AddItem(ecaj_b4_182);
+		ShadowEraCard dimensionRipper = new ShadowEraCard(182,0);
+		GameModel.AddItem(dimensionRipper);
 		
 		GameModel.Attack(player_p0,player_p1);
 		
 		Assert.AreEqual(1,GameModel.HandCount());
-		Assert.True(GameModel.HandContains(tkam2016_21));
-		GameModel.Cast(tkam2016_21);
+		Assert.True(GameModel.HandContains(jasmineRosecult));
+		GameModel.Cast(jasmineRosecult);
 		
 		//Cast itemUnstable
 		ShadowEraCard unstableResonator = new ShadowEraCard(132,0);
 		GameModel.AddHand(unstableResonator);
 		GameModel.Cast(unstableResonator);
-		unstableResonator.SetTarget(tkam2016_21);
+		unstableResonator.SetTarget(jasmineRosecult);
 		unstableResonator.OnCast();
 		
 		//Check outcome
 		Assert.AreEqual(0,GameModel.HandCount());
 		Assert.AreEqual(1,GameModel.EnemyHandCount());
-		Assert.True(GameModel.EnemyHandContains(tkam2016_21));
+		Assert.True(GameModel.EnemyHandContains(jasmineRosecult));
 	}
 	
 	[Test]

@@ -27,9 +27,9 @@ public class sf190_Test : TestCase {
 		GameModel.Cast(bloodTapper);
 		Assert.AreEqual(attack,testCard.attack);
 		
-		ShadowEraCard manaHarnest = new ShadowEraCard(13, CardSet.Prophecies);
-		GameModel.AddHand(manaHarnest);
-		GameModel.Cast(manaHarnest);
+		ShadowEraCard paladinOfUnaxio = new ShadowEraCard(13, CardSet.Prophecies);
+		GameModel.AddHand(paladinOfUnaxio);
+		GameModel.Cast(paladinOfUnaxio);
 		Assert.AreEqual(attack+1,testCard.attack);
 		
 		GameModel.EndTurn();

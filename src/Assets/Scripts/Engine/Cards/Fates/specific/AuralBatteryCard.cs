@@ -84,20 +84,20 @@ public class AuralBatteryCard_Test : TestCase {
 	
 	[Test]
 	public void TestWithBanebow() {
-		ShadowEraCard hadaw = new ShadowEraCard(13, 0);
-		GameModel.SetHero(hadaw);
-		ShadowEraCard apsara = new ShadowEraCard(1, 1);
-		GameModel.SetHero(apsara);
+		ShadowEraCard banebow = new ShadowEraCard(13, 0);
+		GameModel.SetHero(banebow);
+		ShadowEraCard borisSkullcrusher = new ShadowEraCard(1, 1);
+		GameModel.SetHero(borisSkullcrusher);
 		
 		GameModel.AddItem(testCard);
 		GameModel.Cast(testCard);
-		Assert.AreEqual(30, apsara.curHealth);
+		Assert.AreEqual(30, borisSkullcrusher.curHealth);
 		
-		hadaw.SetTarget(apsara);
-		hadaw.OnUseAbility();
-		apsara.Update(5);
+		banebow.SetTarget(borisSkullcrusher);
+		banebow.OnUseAbility();
+		borisSkullcrusher.Update(5);
 		
-		Assert.AreEqual(27, apsara.curHealth);
+		Assert.AreEqual(27, borisSkullcrusher.curHealth);
 	}
 	
 }

@@ -43,13 +43,13 @@ public class se041_Test : TestCase
     [Test]
     public void TestOnKilledByAlly()
     {
-        ShadowEraCard booger = new ShadowEraCard(21, 1);
-        GameModel.AddAlly(booger);
+        ShadowEraCard jasmineRosecult = new ShadowEraCard(21, 1);
+        GameModel.AddAlly(jasmineRosecult);
 
-        Assert.AreEqual(4, booger.curHealth);
-        testCard.Damage(2, 0f, booger);
+        Assert.AreEqual(4, jasmineRosecult.curHealth);
+        testCard.Damage(2, 0f, jasmineRosecult);
         GameModel.Update(20f);
-        Assert.AreEqual(2, booger.curHealth);
+        Assert.AreEqual(2, jasmineRosecult.curHealth);
     }
 
     [Test]
