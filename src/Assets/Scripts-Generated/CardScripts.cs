@@ -99,7 +99,7 @@ public static class CardScripts
 		{ "se092", typeof(AttackBuffAttachmentCard) },	// INNER_STRENGTH
 		{ "se093", typeof(TidalWaveCard) },	// TIDAL_WAVE
 		{ "se094", typeof(IceStormCard) },	// ICE_STORM
-		{ "se095", typeof(FireballCard2) },	// FOCUSED_PRAYER
+		{ "se095", typeof(DestroyEnemyItemOrSupportCard) },	// FOCUSED_PRAYER
 		{ "se096", typeof(ResurrectAlliesCard) },	// RESURRECTION
 		{ "se097", typeof(HolyShieldCard) },	// HOLY_SHIELD
 		{ "se098", typeof(ResourceDestroyerCard) },	// PLAGUE

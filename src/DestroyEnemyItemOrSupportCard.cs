@@ -5,7 +5,7 @@ using System.Collections.Generic;
  * 
  * Destroy an enemy Item or Support Ability card in play
  *****************/
-public class FireballCard2 : SpecificCard
+public class DestroyEnemyItemOrSupportCard : SpecificCard
 {
 	public override void Init()
 	{
