@@ -40,7 +40,7 @@ public static class CardScripts
 		{ "se033", typeof(WeaponDurabilityBoostCard) },	// ZOE_SILVERSMITH
 		{ "se034", typeof(HealingBuffCard) },	// KATRIN_THE_SHIELDMAIDEN
 		{ "se035", typeof(ShadowEnergyDrainCard) },	// PRIEST_OF_THE_LIGHT
-		{ "se036", typeof(DamageReductionCard2) },	// ARMORED_SANDWORM
+		{ "se036", typeof(DamageReductionByTwoCard) },	// ARMORED_SANDWORM
 		{ "se037", typeof(ShadowEnergyAttackDebuffCard) },	// MARSHLAND_SENTINEL
 		{ "se038", typeof(DrawOnDeathCard) },	// TAINTED_ORACLE
 		{ "se039", typeof(RevivingAllyCard) },	// EARTHEN_PROTECTOR

@@ -1,8 +1,8 @@
 using UnityEngine;
 
-public class DamageReductionCard2 : SpecificCard {
+public class DamageReductionByTwoCard : SpecificCard {
 	
-	public DamageReductionCard2 ()
+	public DamageReductionByTwoCard ()
 	{
 		
 	}
