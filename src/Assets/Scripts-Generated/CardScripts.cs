@@ -45,7 +45,7 @@ public static class CardScripts
 		{ "se038", typeof(DrawOnDeathCard) },	// TAINTED_ORACLE
 		{ "se039", typeof(RevivingAllyCard) },	// EARTHEN_PROTECTOR
 		{ "se040", typeof(BuffingProtectorCard) },	// AEON_STORMCALLER
-		{ "se041", typeof(LethalRetaliationCard2) },	// DEATHBONE
+		{ "se041", typeof(LethalRetaliationTwoDamageCard) },	// DEATHBONE
 		{ "se042", typeof(TemporaryAttackBoostCard) },	// KELDOR
 		{ "se043", typeof(DamageReducingCard) },	// INFERNAL_GARGOYLE
 		{ "se044", typeof(VanillaAllyCard) },	// BRUTALIS

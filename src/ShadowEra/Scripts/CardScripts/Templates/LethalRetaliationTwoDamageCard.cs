@@ -1,4 +1,4 @@
-public class LethalRetaliationCard2 : SpecificCard
+public class LethalRetaliationTwoDamageCard : SpecificCard
 {
     private DamageInfo lastLethalDamage;
 
