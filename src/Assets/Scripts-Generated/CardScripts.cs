@@ -55,7 +55,7 @@ public static class CardScripts
 		{ "se048", typeof(DrawOnSummonCard) },	// BELLADONNA
 		{ "se049", typeof(RegenerationCard) },	// BAD_WOLF
 		{ "se050", typeof(StoningCard) },	// MEDUSIL
-		{ "se051", typeof(AllyAttackBonusCard2) },	// HELLSTEED
+		{ "se051", typeof(OncePerTurnAllyAttackBonusCard) },	// HELLSTEED
 		{ "se052", typeof(DefenderAllyCard) },	// DARK_FLAYER
 		{ "se053", typeof(SummonDamageAllyCard) },	// DEATH_MAGE_THADDEUS
 		{ "se054", typeof(FangsAllyCard) },	// CARNIBOAR

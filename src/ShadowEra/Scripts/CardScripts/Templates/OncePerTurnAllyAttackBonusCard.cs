@@ -1,4 +1,4 @@
-public class AllyAttackBonusCard2 : SpecificCard
+public class OncePerTurnAllyAttackBonusCard : SpecificCard
 {
     private bool usedAbility = false;
 
