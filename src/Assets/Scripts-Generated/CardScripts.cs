@@ -89,7 +89,7 @@ public static class CardScripts
 		{ "se082", typeof(PoisonGasCard) },	// POISON_ARROW
 		{ "se083", typeof(FlameCard) },	// FLAMING_ARROW
 		{ "se084", typeof(HeroAttachmentCard) },	// RAPID_FIRE
-		{ "se085", typeof(SummonTrapCard2) },	// DEATH_TRAP
+		{ "se085", typeof(SummonDestroyTrapCard) },	// DEATH_TRAP
 		{ "se086", typeof(TemporaryHeroAttachmentCard) },	// INTO_THE_FOREST
 		{ "se087", typeof(DeckTopArtifactCard) },	// BATTLE_PLANS
 		{ "se088", typeof(AllyAttachmentCard) },	// SURPRISE_ATTACK

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class SummonTrapCard2 : SpecificCard {
+public class SummonDestroyTrapCard : SpecificCard {
 
 public override void Init () {
 	parent.rarity = RarityEnum.Uncommon;
