@@ -40,12 +40,12 @@ public static class CardScripts
 		{ "se033", typeof(WeaponDurabilityBoostCard) },	// ZOE_SILVERSMITH
 		{ "se034", typeof(HealingBuffCard) },	// KATRIN_THE_SHIELDMAIDEN
 		{ "se035", typeof(ShadowEnergyDrainCard) },	// PRIEST_OF_THE_LIGHT
-		{ "se036", typeof(DamageReductionCard2) },	// ARMORED_SANDWORM
+		{ "se036", typeof(DamageReductionByTwoCard) },	// ARMORED_SANDWORM
 		{ "se037", typeof(ShadowEnergyAttackDebuffCard) },	// MARSHLAND_SENTINEL
 		{ "se038", typeof(DrawOnDeathCard) },	// TAINTED_ORACLE
 		{ "se039", typeof(RevivingAllyCard) },	// EARTHEN_PROTECTOR
 		{ "se040", typeof(BuffingProtectorCard) },	// AEON_STORMCALLER
-		{ "se041", typeof(LethalRetaliationCard2) },	// DEATHBONE
+		{ "se041", typeof(LethalRetaliationTwoDamageCard) },	// DEATHBONE
 		{ "se042", typeof(TemporaryAttackBoostCard) },	// KELDOR
 		{ "se043", typeof(DamageReducingCard) },	// INFERNAL_GARGOYLE
 		{ "se044", typeof(VanillaAllyCard) },	// BRUTALIS
@@ -55,7 +55,7 @@ public static class CardScripts
 		{ "se048", typeof(DrawOnSummonCard) },	// BELLADONNA
 		{ "se049", typeof(RegenerationCard) },	// BAD_WOLF
 		{ "se050", typeof(StoningCard) },	// MEDUSIL
-		{ "se051", typeof(AllyAttackBonusCard2) },	// HELLSTEED
+		{ "se051", typeof(OncePerTurnAllyAttackBonusCard) },	// HELLSTEED
 		{ "se052", typeof(DefenderAllyCard) },	// DARK_FLAYER
 		{ "se053", typeof(SummonDamageAllyCard) },	// DEATH_MAGE_THADDEUS
 		{ "se054", typeof(FangsAllyCard) },	// CARNIBOAR
@@ -89,7 +89,7 @@ public static class CardScripts
 		{ "se082", typeof(PoisonGasCard) },	// POISON_ARROW
 		{ "se083", typeof(FlameCard) },	// FLAMING_ARROW
 		{ "se084", typeof(HeroAttachmentCard) },	// RAPID_FIRE
-		{ "se085", typeof(SummonTrapCard2) },	// DEATH_TRAP
+		{ "se085", typeof(SummonDestroyTrapCard) },	// DEATH_TRAP
 		{ "se086", typeof(TemporaryHeroAttachmentCard) },	// INTO_THE_FOREST
 		{ "se087", typeof(DeckTopArtifactCard) },	// BATTLE_PLANS
 		{ "se088", typeof(AllyAttachmentCard) },	// SURPRISE_ATTACK
@@ -99,7 +99,7 @@ public static class CardScripts
 		{ "se092", typeof(AttackBuffAttachmentCard) },	// INNER_STRENGTH
 		{ "se093", typeof(TidalWaveCard) },	// TIDAL_WAVE
 		{ "se094", typeof(IceStormCard) },	// ICE_STORM
-		{ "se095", typeof(FireballCard2) },	// FOCUSED_PRAYER
+		{ "se095", typeof(DestroyEnemyItemOrSupportCard) },	// FOCUSED_PRAYER
 		{ "se096", typeof(ResurrectAlliesCard) },	// RESURRECTION
 		{ "se097", typeof(HolyShieldCard) },	// HOLY_SHIELD
 		{ "se098", typeof(ResourceDestroyerCard) },	// PLAGUE
