@@ -908,7 +908,7 @@ public class DraftMode : MonoBehaviour {
 	            	type = TypeSearch.all;
 	            	while(deck.Count < 30) {
 	            		int randomIndex = UnityEngine.Random.Range(0, library.Count);
-	            		if(!CheckCard(library[randomIndex])) {
+	            		if(!CheckCard(library[randomIndex]) && library.Exists(CheckCard)) {
 	            			continue;
 	            		}
 	            		deckString += "," + library[randomIndex];

@@ -790,6 +790,7 @@ public class TournamentDraftMode
 			}
 		}
 		
+		List<int> overLimit = new List<int>();
 		while(deck.Count < 30 && list1.Count > 0)
 		{
 			int rand1 = Random.Range(0, list1.Count);
@@ -799,6 +800,15 @@ public class TournamentDraftMode
 			{
 				deck.Add(pick);
 			}
+			else
+			{
+				overLimit.Add(pick);
+			}
+		}
+		while(deck.Count < 30 && overLimit.Count > 0)
+		{
+			deck.Add(overLimit[0]);
+			overLimit.RemoveAt(0);
 		}
 		
 		string deckString = string.Empty + deck[0];
