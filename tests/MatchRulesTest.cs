@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 // The rules a match rests on that no SharpUnit test covers: turn order, drawing from an empty
@@ -87,5 +88,29 @@ public class MatchRulesTest
 		GameModel.AddGraveyard(tidalWave);
 		new ShadowEraCard(127, CardSet.Fates, 0).GetTargets();
 		Assert.Equal(1, tidalWave.ownerSide);
+	}
+
+	[Fact]
+	public void PithingSpearStrikesBackAtAnAttackingAllyWithItsBonus()
+	{
+		NewMatch();
+		GameModel.AddAlly(new ShadowEraCard(54, 0));   // Carniboar, a shadow ally beside the hero
+		ShadowEraCard spear = new ShadowEraCard(189, CardSet.Fates, 0);
+		GameModel.AddHand(spear);
+		GameModel.Cast(spear);
+		ShadowEraCard attacker = new ShadowEraCard(21, 1);
+		GameModel.AddAlly(attacker);
+		GameModel.SetCurSide(1);
+		GameModel.Attack(attacker, GameModel.GetHero(0));
+		Assert.Equal(attacker.maxHealth - (spear.attack + 1), attacker.curHealth);
+	}
+
+	[Fact]
+	public void AnEnemyHandOfEightCardsHasAPlaceForEachCard()
+	{
+		NewMatch();
+		for (int i = 0; i < 8; i++)
+			GameModel.AddHand(new ShadowEraCard(21, 1));
+		Assert.Equal(8, Enumerable.Range(0, 8).Select(i => Playmat.HandLocation(1, i).x).Distinct().Count());
 	}
 }

@@ -50,11 +50,14 @@ public class Playmat : MonoBehaviour
 	{
 		Vector3 location = new Vector3();
 
+		int[] i_adjust_0 = {3, 6, 4, 2, 1, 0, 5, 7};
 		int[] i_adjust_7 = {3, 6, 4, 2, 1, 0, 5};
 		int[] i_adjust_6 = {3, 4, 2, 1, 0, 5};
 		int[] i_adjust_5 = {3, 4, 2, 1, 0};
 		int[] i_adjust_4 = {3, 2, 0, 1};
 		int[] i_adjust_3 = {2, 0, 1};
+		int[] coord_x_0 = {70, 50, 30, 10, -10, -30, -50, -70};
+		int[] coord_z_0 = {22, 12, 5, 1, 1, 5, 12, 22};
 		int[] coord_x_7 = {60, 40, 20, 0, -20, -40, -60};
 		int[] coord_z_7 = {16, 7, 2, 0, 2, 7, 16};
 		int[] coord_x_6 = {60, 36, 12, -12, -36, -60};
@@ -96,7 +99,16 @@ public class Playmat : MonoBehaviour
 			viewsYourOwnHand = true;
 		}
 
-		if (handCount == 7)
+		if (handCount == 8)
+		{
+			pos_adjustment = coord_x_0;
+			pos_z = coord_z_0;
+			if (!viewsYourOwnHand)
+			{
+				i = i_adjust_0[i];
+			}
+		}
+		else if (handCount == 7)
 		{
 			pos_adjustment = coord_x_7;
 			pos_z = coord_z_7;

@@ -85,7 +85,7 @@ public class PithingSpear : SpecificCard
 			return 0;
 		}
 
-		if (GameModel.gameData.target.cardType != CardTypeEnum.Ally)
+		if (GameModel.gameData.attacker.cardType != CardTypeEnum.Ally)
 		{
 			return 0;
 		}
